@@ -152,6 +152,7 @@ namespace BrilaVex
 		/// branches and keeps the grid's default brushes.
 		/// </summary>
 		public static string SNIPE_NONE									= "";
+		public static string EMPTY_STRING								= "";
 		/// <summary>
 		/// These values are stored in the SnipeInfo column and compared by string equality when a
 		/// Monitor row is painted; renaming one breaks the colouring for rows already saved under

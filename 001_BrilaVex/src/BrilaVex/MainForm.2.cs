@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using AxSHDocVw;
 using Axsase;
-using SHDocVw;
-using FreeSMTP.Net;
 
 namespace BrilaVex
 {
@@ -92,8 +90,8 @@ namespace BrilaVex
 				m_maxBidsNumericUpDown.Value = System.Convert.ToInt32(m_drSettings[Constants.CONFIG_BIDS_MAXBIDS]);
 
 				m_calculateCheckBox.Checked = System.Convert.ToBoolean(m_drSettings[Constants.CONFIG_GGG_CALCULATE]);
-				m_minAuctionNumericUpDown.Value = System.Convert.ToInt32(m_drSettings[Constants.CONFIG_GGG_MINTIME]);
 				m_maxAuctionNumericUpDown.Value = System.Convert.ToInt32(m_drSettings[Constants.CONFIG_GGG_MAXTIME]);
+				m_minAuctionNumericUpDown.Value = System.Convert.ToInt32(m_drSettings[Constants.CONFIG_GGG_MINTIME]);
 
 				m_minGlobalTimeNumericUpDown.Value = System.Convert.ToInt32(m_drSettings[Constants.CONFIG_GLOBAL_MINTIME]);
 				m_fairMarketMinNumericUpDown.Value = System.Convert.ToInt32(m_drSettings[Constants.CONFIG_GLOBAL_FAIRMARKET]);
@@ -111,7 +109,7 @@ namespace BrilaVex
 		/// </summary>
 		private void SaveSettings()
 		{
-			int index = 0;
+			string index = "";
 
 			try
 			{

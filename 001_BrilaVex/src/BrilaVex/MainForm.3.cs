@@ -486,6 +486,9 @@ namespace BrilaVex
 			this.m_axSafeSerial.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("m_axSafeSerial.OcxState")));
 			this.m_axSafeSerial.Size = new System.Drawing.Size(50, 50);
 			this.m_axSafeSerial.TabIndex = 20;
+			this.m_axSafeSerial.OnMaxExecsDone += new System.EventHandler(this.m_axSafeSerial_OnMaxExecsDone);
+			this.m_axSafeSerial.OnTimeExpired += new System.EventHandler(this.m_axSafeSerial_OnTimeExpired);
+			this.m_axSafeSerial.OnTerminate += new System.EventHandler(this.m_axSafeSerial_OnTerminate);
 			// 
 			// m_currentMonitorLabel
 			// 
@@ -1839,7 +1842,7 @@ namespace BrilaVex
 			this.KeyPreview = true;
 			this.Menu = this.m_mainMenu;
 			this.Name = "MainForm";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Text = "BrilaVex";
 			this.Resize += new System.EventHandler(this.MainForm_Resize);
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.MainForm_Closing);

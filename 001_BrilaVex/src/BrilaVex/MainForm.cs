@@ -13,7 +13,6 @@ using System.Text;
 using Microsoft.Win32;
 using AxSHDocVw;
 using Axsase;
-using FreeSmtpLib;
 
 namespace BrilaVex
 {

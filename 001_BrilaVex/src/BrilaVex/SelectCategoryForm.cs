@@ -1185,7 +1185,7 @@ namespace BrilaVex
 					}
 				}
 
-				if(m_theMainForm.m_theCountry == Country.Canada || m_theMainForm.m_theCountry == Country.US)
+				if(m_theMainForm.m_theCountry == Country.Canada || m_theMainForm.m_theCountry == Country.USA)
 				{
 					progressForm.m_progressBar.PerformStep();
 					progressForm.m_progressStatusLabel.Text = "Loading categories from eBay Motors...";

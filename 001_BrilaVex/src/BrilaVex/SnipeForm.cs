@@ -954,7 +954,7 @@ namespace BrilaVex
                 if ((a_dSnipeBid > dCurrentBid) || ((a_dSnipeBid == dCurrentBid) && (anItem.m_sBids == "0")))   // Handle the "starting bid" first bidder scenario
                 {
                     SnipeLog("[event=SnipeBidAllowed][itemID=" + a_sItemID + "]");
-                    string sResult = MakeBid(a_sItemID, a_dSnipeBid, a_sUsername, a_sPassword, ref theSnipeStatusInfo);
+                    string sResult = MakeBid(a_sItemID, anItem.m_sCategory, a_dSnipeBid, a_sUsername, a_sPassword, ref theSnipeStatusInfo);
 
                     if (a_bLDA)
                     {
@@ -994,7 +994,7 @@ namespace BrilaVex
 
                         if (m_theMainForm.m_theCountry == Country.Canada || (int)m_theMainForm.m_theCountry == 0)
                         {
-                            if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(m_theEbayItemInfo.m_sCategory))
+                            if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(anItem.m_sCategory))
                             {
                                 sURL += "com/ebaymotors";
                             }
@@ -1102,6 +1102,7 @@ namespace BrilaVex
             }
             else
             {
+                theSnipeStatusInfo.m_snipeStatus = SnipeStatus.NotAccepted;
                 SnipeLog("[event=SnipeError][msg=eBayItemInfo INVALID]");
             }
 
@@ -1181,7 +1182,7 @@ namespace BrilaVex
                     (anItem.m_sMinBid.Length > 0) && (anItem.m_sTimeRemaining != Constants.ENDED))
                 {
                     SnipeLog("[event=BeforeLDABid][itemID=" + a_sItemID + "][bid=" + m_theMainForm.m_theEbaySearch.GetDecimal(anItem.m_sMinBid) + "]");
-                    sResult = MakeBid(a_sItemID, m_theMainForm.m_theEbaySearch.GetDecimal(anItem.m_sMinBid), a_sUsername, a_sPassword, ref theLDAStatusInfo);
+                    sResult = MakeBid(a_sItemID, anItem.m_sCategory, m_theMainForm.m_theEbaySearch.GetDecimal(anItem.m_sMinBid), a_sUsername, a_sPassword, ref theLDAStatusInfo);
                     SnipeLog("[event=AfterLDABid][itemID=" + a_sItemID + "]");
                 }
                 else
@@ -1203,7 +1204,7 @@ namespace BrilaVex
     
         #region MakeBid
 
-        private string MakeBid(string a_sItemID, decimal a_dSnipeBid, string a_sUsername, string a_sPassword, ref SnipeStatusInfo theSnipeStatusInfo)
+        private string MakeBid(string a_sItemID, string a_sCategory, decimal a_dSnipeBid, string a_sUsername, string a_sPassword, ref SnipeStatusInfo theSnipeStatusInfo)
         {
             string sResult = "";
 
@@ -1213,7 +1214,7 @@ namespace BrilaVex
 
                 if (m_theMainForm.m_theCountry == Country.Canada || (int)m_theMainForm.m_theCountry == 0)
                 {
-                    if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(m_theEbayItemInfo.m_sCategory))
+                    if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(a_sCategory))
                     {
                         sURL += "com/ebaymotors";
                     }
@@ -1248,7 +1249,7 @@ namespace BrilaVex
 
                     if (m_theMainForm.m_theCountry == Country.Canada || (int)m_theMainForm.m_theCountry == 0)
                     {
-                        if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(m_theEbayItemInfo.m_sCategory))
+                        if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(a_sCategory))
                         {
                             sURL += "com/ebaymotors";
                         }

@@ -6,8 +6,6 @@ using System.Collections;
 using Microsoft.Win32;
 using Axsase;
 using BrilaVex;
-using FreeSMTP;
-using FreeSMTP.Exceptions;
 
 namespace BrilaVex 
 {

@@ -459,7 +459,7 @@ namespace BrilaVex
 		/// Builds the search query from one criteria row; returns an empty string on any failure,
 		/// such as a null column value failing its cast.
 		/// </summary>
-		private string GetBINURL( DataRow a_dataRow )
+		public string GetBINURL( DataRow a_dataRow )
 		{
 			string url	= Constants.EMPTY_STRING;
 

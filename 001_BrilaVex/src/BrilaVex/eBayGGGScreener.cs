@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;
-using SHDocVw;
 
 namespace BrilaVex
 {
