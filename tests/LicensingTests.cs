@@ -1,0 +1,81 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BrilaVex.Tests
+{
+	[Collection("App")]
+	public class LicensingTests
+	{
+		private AppFixture m_fixture;
+
+		public LicensingTests(AppFixture a_fixture)
+		{
+			m_fixture = a_fixture;
+		}
+
+		[Fact]
+		public void AboutShowsTrialDays()
+		{
+			MainForm theMainForm = m_fixture.m_theMainForm;
+			AboutForm theAboutForm = Ui.Open<AboutForm>(theMainForm, theMainForm, "m_aboutMenuItem_Click");
+			string sStatus = (string)theMainForm.Invoke(new Func<string>(() => Ui.Field<Label>(theAboutForm, "m_RegisterStatusLabel").Text));
+			theMainForm.Invoke(new MethodInvoker(theAboutForm.Close));
+			Assert.Equal("UNREGISTERED -- 30 days remaining in free trial", sStatus);
+		}
+
+		[Fact]
+		public void RegisterRefusesAnyNumber()
+		{
+			MainForm theMainForm = m_fixture.m_theMainForm;
+			RegisterForm theRegisterForm = Ui.Open<RegisterForm>(theMainForm, theMainForm, "m_registerMenuItem_Click");
+			string sSoftwareNumber = (string)theMainForm.Invoke(new Func<string>(() => Ui.Field<TextBox>(theRegisterForm, "m_softwareNumberTextBox").Text));
+			theMainForm.Invoke(new MethodInvoker(() => Ui.Field<TextBox>(theRegisterForm, "m_registrationNumberTextBox").Text = "1234-5678-9012"));
+			theMainForm.BeginInvoke(new MethodInvoker(() => Ui.Call(theRegisterForm, theRegisterForm, "m_OKButton_Click", null, EventArgs.Empty)));
+			string sAnswer = Ui.AnswerMessageBox(theMainForm, DialogResult.OK);
+			theMainForm.Invoke(new MethodInvoker(theRegisterForm.Close));
+			Assert.Matches("^[0-9]{10}$", sSoftwareNumber);
+			Assert.StartsWith("Registration Not Successful!", sAnswer);
+			Assert.EndsWith("free trial", (string)theMainForm.Invoke(new Func<string>(() => theMainForm.Text)));
+		}
+
+		/// <summary>
+		/// The program itself, started with its trial over: the registration dialog opens and its
+		/// Cancel ends the program.
+		/// </summary>
+		[Fact]
+		public void TrialOverOpensRegistrationAndCancelEndsTheProgram()
+		{
+			string sDir = Path.Combine(Path.GetTempPath(), "brilavex-expired");
+			Directory.CreateDirectory(sDir);
+			foreach (string sFile in new string[] { "BrilaVex.exe", "register.exe", "Config.xml" })
+			{
+				File.Copy(Path.Combine(AppFixture.WorkDir, sFile), Path.Combine(sDir, sFile), true);
+			}
+			File.WriteAllText(Path.Combine(sDir, "sase.dat"), DateTime.Today.AddDays(-31).ToString("yyyy-MM-dd"));
+			Process program = Process.Start(new ProcessStartInfo("mono", "BrilaVex.exe") { WorkingDirectory = sDir, UseShellExecute = false });
+			try
+			{
+				string sWindow = "";
+				Ui.WaitUntil(() => (sWindow = Run("xdotool", "search --name \"Register BrilaVex\"").Trim()).Length > 0, 120, "no registration dialog");
+				Run("xdotool", "key --window " + sWindow.Split('\n')[0] + " space");
+				Assert.True(program.WaitForExit(30000), "Cancel did not end the program");
+			}
+			finally
+			{
+				if (!program.HasExited) program.Kill();
+			}
+		}
+
+		private static string Run(string a_sCommand, string a_sArguments)
+		{
+			Process process = Process.Start(new ProcessStartInfo(a_sCommand, a_sArguments) { UseShellExecute = false, RedirectStandardOutput = true });
+			string sOutput = process.StandardOutput.ReadToEnd();
+			process.WaitForExit();
+			return sOutput;
+		}
+	}
+}
