@@ -201,6 +201,15 @@ namespace BrilaVex.Tests
 			throw new TimeoutException("no message box opened");
 		}
 
+		/// <summary>
+		/// Ends a modal form with the result given and waits until it has gone.
+		/// </summary>
+		public static void CloseDialog(Control a_control, Form a_form, DialogResult a_result)
+		{
+			a_control.Invoke(new MethodInvoker(() => a_form.DialogResult = a_result));
+			WaitUntil(() => !(bool)a_control.Invoke(new Func<bool>(() => a_form.Visible)), 30, "the dialog stayed open");
+		}
+
 		public static void WaitUntil(Func<bool> a_condition, int a_nSeconds, string a_sWhat)
 		{
 			for (int i = 0; i < a_nSeconds * 10; i++)

@@ -23,7 +23,7 @@ namespace BrilaVex.Tests
 			MainForm theMainForm = m_fixture.m_theMainForm;
 			AboutForm theAboutForm = Ui.Open<AboutForm>(theMainForm, theMainForm, "m_aboutMenuItem_Click");
 			string sStatus = (string)theMainForm.Invoke(new Func<string>(() => Ui.Field<Label>(theAboutForm, "m_RegisterStatusLabel").Text));
-			theMainForm.Invoke(new MethodInvoker(theAboutForm.Close));
+			Ui.CloseDialog(theMainForm, theAboutForm, DialogResult.OK);
 			Assert.Equal("UNREGISTERED -- 30 days remaining in free trial", sStatus);
 		}
 
@@ -36,7 +36,7 @@ namespace BrilaVex.Tests
 			theMainForm.Invoke(new MethodInvoker(() => Ui.Field<TextBox>(theRegisterForm, "m_registrationNumberTextBox").Text = "1234-5678-9012"));
 			theMainForm.BeginInvoke(new MethodInvoker(() => Ui.Call(theRegisterForm, theRegisterForm, "m_OKButton_Click", null, EventArgs.Empty)));
 			string sAnswer = Ui.AnswerMessageBox(theMainForm, DialogResult.OK);
-			theMainForm.Invoke(new MethodInvoker(theRegisterForm.Close));
+			Ui.CloseDialog(theMainForm, theRegisterForm, DialogResult.Cancel);
 			Assert.Matches("^[0-9]{10}$", sSoftwareNumber);
 			Assert.StartsWith("Registration Not Successful!", sAnswer);
 			Assert.EndsWith("free trial", (string)theMainForm.Invoke(new Func<string>(() => theMainForm.Text)));

@@ -30,7 +30,7 @@ namespace BrilaVex.Tests
 			a_theMainForm.Invoke(new MethodInvoker(() => Ui.Field<TextBox>(theImportForm, "m_itemIDTextBox").Text = a_sItemID));
 			Ui.Click(a_theMainForm, theImportForm, "m_importButton_Click");
 			string sStatus = (string)a_theMainForm.Invoke(new Func<string>(() => Ui.Field<Label>(theImportForm, "m_importStatusLabel").Text));
-			a_theMainForm.Invoke(new MethodInvoker(theImportForm.Close));
+			Ui.CloseDialog(a_theMainForm, theImportForm, DialogResult.OK);
 			return sStatus;
 		}
 

@@ -46,8 +46,8 @@ namespace BrilaVex.Tests
 					FindNode(tree.Nodes, sNumber).Checked = true;
 				}
 				theForm.GetType().GetMethod("OKButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(theForm, new object[] { null, EventArgs.Empty });
-				theForm.DialogResult = DialogResult.OK;
 			}));
+			Ui.CloseDialog(a_theMainForm, theForm, DialogResult.OK);
 		}
 
 		public static bool HasItem(MainForm a_theMainForm, DataTable a_table, string a_sItemID)
@@ -71,7 +71,8 @@ namespace BrilaVex.Tests
 			int nTop = (int)theMainForm.Invoke(new Func<int>(() => theForm.m_bidsCategoryTreeView.Nodes.Count));
 			TreeNode egyptian = (TreeNode)theMainForm.Invoke(new Func<TreeNode>(() => FindNode(theForm.m_bidsCategoryTreeView.Nodes, "37905")));
 			TreeNode motors = (TreeNode)theMainForm.Invoke(new Func<TreeNode>(() => FindNode(theForm.m_globalCategoryTreeView.Nodes, "6001")));
-			theMainForm.Invoke(new MethodInvoker(() => { Ui.Call(theMainForm, theForm, "OKButton_Click", null, EventArgs.Empty); theForm.DialogResult = DialogResult.OK; }));
+			Ui.Click(theMainForm, theForm, "OKButton_Click");
+			Ui.CloseDialog(theMainForm, theForm, DialogResult.OK);
 			Assert.Equal(4, nTop);
 			Assert.Equal("37903", egyptian.Parent.Tag);
 			Assert.NotNull(motors);
