@@ -93,23 +93,8 @@ namespace BrilaVex.Tests
 
 		public void Dispose()
 		{
-			if (m_theMainForm != null && !m_theMainForm.IsDisposed)
-			{
-				m_theMainForm.Invoke(new MethodInvoker(m_theMainForm.Close));
-			}
-			foreach (Process process in Process.GetProcesses())
-			{
-				try
-				{
-					if (process.ProcessName == "mono" && process.StartInfo != null && process.Id != Process.GetCurrentProcess().Id && File.Exists("/proc/" + process.Id + "/cmdline") && File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains("ebay.exe\0" + m_nPort))
-					{
-						process.Kill();
-					}
-				}
-				catch (Exception)
-				{
-				}
-			}
+			Ui.CloseMainForm(m_theMainForm);
+			Process.Start(new ProcessStartInfo("pkill", "-f \"ebay.exe " + m_nPort + "\"") { UseShellExecute = false }).WaitForExit();
 		}
 	}
 
@@ -208,6 +193,34 @@ namespace BrilaVex.Tests
 		{
 			a_control.Invoke(new MethodInvoker(() => a_form.DialogResult = a_result));
 			WaitUntil(() => !(bool)a_control.Invoke(new Func<bool>(() => a_form.Visible)), 30, "the dialog stayed open");
+		}
+
+		/// <summary>
+		/// Closes the main window as File > Exit does, answering Yes when it asks about pending
+		/// snipes, and waits until it has saved its files and gone.
+		/// </summary>
+		public static void CloseMainForm(MainForm a_theMainForm)
+		{
+			a_theMainForm.BeginInvoke(new MethodInvoker(a_theMainForm.Close));
+			for (int i = 0; i < 300 && !a_theMainForm.IsDisposed; i++)
+			{
+				try
+				{
+					Form box = (Form)a_theMainForm.Invoke(new Func<Form>(delegate
+					{
+						foreach (Form open in Application.OpenForms)
+						{
+							if (open.GetType().Name == "MessageBoxForm") return open;
+						}
+						return null;
+					}));
+					if (box != null) a_theMainForm.Invoke(new MethodInvoker(() => box.DialogResult = DialogResult.Yes));
+				}
+				catch (Exception)
+				{
+				}
+				Thread.Sleep(100);
+			}
 		}
 
 		public static void WaitUntil(Func<bool> a_condition, int a_nSeconds, string a_sWhat)

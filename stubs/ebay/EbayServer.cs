@@ -119,7 +119,7 @@ namespace EbayStandIn
 				}
 				byte[] body = Encoding.UTF8.GetBytes(sPage ?? "<html><body>Not found</body></html>");
 				string sHead = ((sPage == null) ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") +
-					"\r\nContent-Type: text/html; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+					"\r\nContent-Type: text/html; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n";
 				byte[] head = Encoding.ASCII.GetBytes(sHead);
 				stream.Write(head, 0, head.Length);
 				stream.Write(body, 0, body.Length);
@@ -572,7 +572,9 @@ namespace EbayStandIn
 				item.m_dCurrent = Math.Min(dBid + Increment(dBid), item.m_dHighMax);
 			}
 			item.m_nBids++;
-			item.m_bids.Insert(0, new string[] { sUser, Format(item.m_sSite, dBid), EbayTime(DateTime.UtcNow) });
+			// eBay shows whole seconds; the bid is recorded at the second it completes in
+			DateTime dtNow = DateTime.UtcNow;
+			item.m_bids.Insert(0, new string[] { sUser, Format(item.m_sSite, dBid), EbayTime(dtNow.AddTicks(TimeSpan.TicksPerSecond - dtNow.Ticks % TimeSpan.TicksPerSecond)) });
 			return Page("Bid confirmed for " + item.m_sTitle + "\n<table><tr><td>High bidder: <a href=\"/ws/eBayISAPI.dll?ViewFeedback\">" + item.m_sHighBidder +
 				"</a></td></tr>\n<tr><td>Current bid: <b>" + Format(item.m_sSite, item.m_dCurrent) + "</b></td></tr></table>");
 		}
