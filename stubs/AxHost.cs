@@ -2,7 +2,8 @@
 // throws on Linux (ContainingControl, CreateHandle, ConnectionPointCookie), so this one shadows it
 // inside BrilaVex.exe (warning CS0436 is expected). At EndInit it creates the managed stand-in
 // whose Guid is the control's CLSID, then calls AttachInterfaces and CreateSink, so the generated
-// wrappers (Axsase.AxSafeSerial) run unchanged.
+// wrappers (Axsase.AxSafeSerial) run unchanged. A control with a parent is created at once, its
+// parents' handles with it, as the real host does.
 using System;
 using System.ComponentModel;
 using System.Reflection;
@@ -41,6 +42,11 @@ namespace System.Windows.Forms
 					CreateSink();
 					break;
 				}
+			}
+			// as the real host does, a sited control is created at once, and its parents with it
+			if (Parent != null)
+			{
+				CreateControl();
 			}
 		}
 

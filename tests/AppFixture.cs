@@ -56,7 +56,7 @@ namespace BrilaVex.Tests
 			Thread uiThread = new Thread(delegate()
 			{
 				theMainForm = new MainForm();
-				theMainForm.HandleCreated += delegate { ready.Set(); };
+				Application.Idle += delegate { ready.Set(); };
 				Application.Run(theMainForm);
 			});
 			uiThread.SetApartmentState(ApartmentState.STA);

@@ -107,16 +107,23 @@ namespace BrilaVex.Tests
 		}
 
 		[Fact]
-		public void GlobalScreenFindsItemsBelowFairMarket()
+		public void GlobalScreenFindsItemsBelowFairMarketAndMailsThem()
 		{
 			MainForm theMainForm = m_fixture.m_theMainForm;
-			ChooseCategories(theMainForm, "m_selectGlobalCategoriesButton_Click", "m_globalCategoryTreeView", "37905");
-			theMainForm.Invoke(new MethodInvoker(() => { theMainForm.m_fairMarketMinNumericUpDown.Value = 35; theMainForm.m_minGlobalTimeNumericUpDown.Value = 10; }));
-			Ui.Click(theMainForm, theMainForm, "m_globalScreenButton_Click");
-			DataTable results = theMainForm.m_theGlobalScreener.m_dsGlobalResults.Tables["GlobalResults"];
-			Ui.WaitUntil(() => HasItem(theMainForm, results, "4500000002"), 120, "the item 37.5% below fair market was not found");
-			Ui.Click(theMainForm, theMainForm, "m_globalScreenButton_Click");
-			Assert.False(HasItem(theMainForm, results, "4500000001"));	// 30.56% below
+			using (SmtpListener theServer = new SmtpListener("127.0.0.2"))
+			{
+				MailTests.SetMailSettings(theMainForm, "127.0.0.2", "me@example.com");
+				ChooseCategories(theMainForm, "m_selectGlobalCategoriesButton_Click", "m_globalCategoryTreeView", "37905");
+				theMainForm.Invoke(new MethodInvoker(() => { theMainForm.m_fairMarketMinNumericUpDown.Value = 35; theMainForm.m_minGlobalTimeNumericUpDown.Value = 10; theMainForm.m_notifyCheckBox.Checked = true; }));
+				Ui.Click(theMainForm, theMainForm, "m_globalScreenButton_Click");
+				DataTable results = theMainForm.m_theGlobalScreener.m_dsGlobalResults.Tables["GlobalResults"];
+				Ui.WaitUntil(() => HasItem(theMainForm, results, "4500000002"), 120, "the item 37.5% below fair market was not found");
+				string sMessage = theServer.WaitForMessage("BrilaVex Global Screening Notification", 30);
+				Ui.Click(theMainForm, theMainForm, "m_globalScreenButton_Click");
+				theMainForm.Invoke(new MethodInvoker(() => theMainForm.m_notifyCheckBox.Checked = false));
+				Assert.False(HasItem(theMainForm, results, "4500000001"));	// 30.56% below
+				Assert.Contains("Item# 4500000002 \"EGYPTIAN BRONZE CAT FIGURE\" is currently priced US $25.00, 37.50% below the calculated Fair Market price of US $40.00", sMessage);
+			}
 		}
 	}
 }

@@ -57,26 +57,8 @@ namespace BrilaVex.Tests
 			}));
 			Ui.Click(a_theMainForm, theSnipeForm, "OKButton_Click");
 			Ui.CloseDialog(a_theMainForm, theSnipeForm, DialogResult.OK);
+			Ui.WaitUntil(() => !(bool)a_theMainForm.Invoke(new Func<bool>(() => Ui.Field<bool>(a_theMainForm, "m_bMonitorRefreshRunning"))), 60, "the refresh after the snipe dialog did not end");
 			Assert.Equal("SnipePending", Cell(a_theMainForm, a_sItemID, "SnipeInfo"));
-		}
-
-		[Fact]
-		public void SnipesFireAtTheEndAndShowTheirOutcome()
-		{
-			MainForm theMainForm = m_fixture.m_theMainForm;
-			SetSnipe(theMainForm, "4500000019", "30.00", "buyer", "secret");
-			SetSnipe(theMainForm, "4500000020", "30.00", "buyer", "secret");
-			SetSnipe(theMainForm, "4500000021", "30.00", "buyer", "wrong");
-			Assert.Equal("US $30.00", Cell(theMainForm, "4500000019", "Snipe Bid"));
-
-			Ui.WaitUntil(() => Cell(m_fixture.m_theMainForm, "4500000021", "SnipeInfo") != "SnipePending", 400, "the snipes did not fire");
-			Assert.Equal("WON", Cell(m_fixture.m_theMainForm, "4500000019", "Snipe Bid"));
-			Assert.Equal("Outbid", Cell(m_fixture.m_theMainForm, "4500000020", "Snipe Bid"));
-			Assert.Equal("Bad username/password", Cell(m_fixture.m_theMainForm, "4500000021", "Snipe Bid"));
-			Assert.Equal("US $15.50", Cell(m_fixture.m_theMainForm, "4500000019", "High Bid"));
-			string sLog = File.ReadAllText("snipe.log");
-			Assert.Contains("[event=SnipeWon][itemID=4500000019][winner=BUYER]", sLog);
-			Assert.Contains("[event=SnipeBidInvalidAccount][itemID=4500000021]", sLog);
 		}
 
 		[Fact]

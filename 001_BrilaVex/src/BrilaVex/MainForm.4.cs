@@ -457,6 +457,7 @@ namespace BrilaVex
                 }
                 // Update the title bar text
                 SetTitleBarText();
+                m_sHomeURL = "http://www.ebay." + GetEbaySiteExtension();
 
                 // Stop all monitor refresh and screener threads if they are running
                 StopMonitorRefreshThread();

@@ -79,7 +79,8 @@ namespace BrilaVex
 			{
 				Font theFont = new Font("Microsoft Sans Serif", 8);
 				Font theHeaderFont = new Font(theFont, FontStyle.Bold);
-				float dLineHeight = theFont.GetHeight(e.Graphics) + 2;
+				// page units are hundredths of an inch
+				float dLineHeight = theFont.GetHeight(100) + 2;
 				float dY = e.MarginBounds.Top;
 
 				PrintLine(e, theHeaderFont, dY, null);
@@ -108,8 +109,13 @@ namespace BrilaVex
 			foreach (DataGridColumnStyle columnStyle in m_columnStyles)
 			{
 				string sText = (a_row == null) ? columnStyle.HeaderText : a_row[columnStyle.MappingName].ToString();
-				RectangleF theCell = new RectangleF(dX, a_dY, columnStyle.Width, a_font.GetHeight(e.Graphics) + 2);
-				e.Graphics.DrawString(sText, a_font, Brushes.Black, theCell);
+				// cut to the column's width; drawn at a point, as Mono's printer graphics drop text
+				// laid out in a rectangle
+				while (sText.Length > 0 && e.Graphics.MeasureString(sText, a_font).Width > columnStyle.Width)
+				{
+					sText = sText.Substring(0, sText.Length - 1);
+				}
+				e.Graphics.DrawString(sText, a_font, Brushes.Black, dX, a_dY);
 				dX += columnStyle.Width;
 			}
 		}
