@@ -70,7 +70,7 @@ namespace BrilaVex.Tests
 			}
 		}
 
-		private static string Run(string a_sCommand, string a_sArguments)
+		public static string Run(string a_sCommand, string a_sArguments)
 		{
 			Process process = Process.Start(new ProcessStartInfo(a_sCommand, a_sArguments) { UseShellExecute = false, RedirectStandardOutput = true });
 			string sOutput = process.StandardOutput.ReadToEnd();

@@ -91,7 +91,7 @@ namespace BrilaVex.Tests
 			string sViewer = Path.Combine(AppFixture.WorkDir, "viewer.sh");
 			File.WriteAllText(sViewer, "#!/bin/sh\necho \"$@\" > \"" + AppFixture.WorkDir + "/viewer.out\"\n");
 			File.Delete("viewer.out");
-			Process("chmod", "+x " + sViewer);
+			LicensingTests.Run("chmod", "+x " + sViewer);
 			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", sViewer);
 			Ui.Click(theMainForm, theMainForm, "m_helpContentsMenuItem_Click");
 			Ui.WaitUntil(() => File.Exists("viewer.out") && File.ReadAllText("viewer.out").Contains("BrilaVexHelp.chm"), 30, "the help viewer did not start");
@@ -115,16 +115,11 @@ namespace BrilaVex.Tests
 			string[] files = Directory.GetFiles(sPDFDir);
 			Array.Sort(files, (a, b) => File.GetLastWriteTime(a).CompareTo(File.GetLastWriteTime(b)));
 			System.Threading.Thread.Sleep(1000);
-			Process("pdftotext", "\"" + files[files.Length - 1] + "\" printed.txt");
+			LicensingTests.Run("pdftotext", "\"" + files[files.Length - 1] + "\" printed.txt");
 			string sText = File.ReadAllText("printed.txt");
 			Assert.Contains("High Bid", sText);
 			Assert.Contains("EGYPTIAN SCARAB AMULET", sText);
 			Assert.DoesNotContain("SnipeInfo", sText);
-		}
-
-		private static void Process(string a_sCommand, string a_sArguments)
-		{
-			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(a_sCommand, a_sArguments) { UseShellExecute = false }).WaitForExit();
 		}
 	}
 }

@@ -60,13 +60,11 @@ namespace BrilaVex.Tests
 			MainForm theMainForm = m_fixture.m_theMainForm;
 			MonitorTests.Import(theMainForm, "4500000001");
 			MonitorTests.Import(theMainForm, "4500000006");
-			Assert.Equal(Constants_NO_BIDS, SnipeTests.Cell(theMainForm, "4500000006", "#Bids"));	// Dutch
+			Assert.Equal("    -", SnipeTests.Cell(theMainForm, "4500000006", "#Bids"));	// Constants.NO_BIDS: Dutch
 			SelectRow(theMainForm, 0, "m_dataGridMonitor", theMainForm.m_theMonitor.m_dsMonitor.Tables["Monitor"], "4500000006");
 			Ui.Click(theMainForm, theMainForm, "m_deleteMonitorButton_Click");
 			Assert.Null(MonitorTests.MonitorRow(theMainForm, "4500000006"));
 		}
-
-		private const string Constants_NO_BIDS = "    -";
 
 		[Fact]
 		public void ColumnSortOrdersRowsByAmountBothWays()
