@@ -16,6 +16,10 @@ namespace BrilaVex.Tests
 			m_fixture = a_fixture;
 		}
 
+		/// <summary>
+		/// A click as the mouse gives it: the grid's own mouse handlers at the middle of the row's
+		/// title cell.
+		/// </summary>
 		private static void SelectRow(MainForm a_theMainForm, int a_nTab, string a_sGrid, DataTable a_table, string a_sItemID)
 		{
 			a_theMainForm.Invoke(new MethodInvoker(() => Ui.Field<TabControl>(a_theMainForm, "m_tabControlMain").SelectedIndex = a_nTab));
@@ -24,22 +28,37 @@ namespace BrilaVex.Tests
 			{
 				DataGrid grid = Ui.Field<DataGrid>(a_theMainForm, a_sGrid);
 				int nRow = a_table.Rows.IndexOf(a_table.Select("[Item ID] = '" + a_sItemID + "'")[0]);
-				a_theMainForm.BindingContext[grid.DataSource, a_table.TableName].Position = nRow;
-				grid.Select(nRow);
+				GridColumnStylesCollection columns = grid.TableStyles[a_table.TableName].GridColumnStyles;
+				System.Drawing.Rectangle cell = grid.GetCellBounds(nRow, columns.IndexOf(columns["Title"]));
+				MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+				Ui.Call(grid, grid, "OnMouseDown", click);
+				Ui.Call(grid, grid, "OnMouseUp", click);
 			}));
 		}
 
+		/// <summary>
+		/// Rows copied into an emptied Saved list show, and a click on the second makes it the one
+		/// Edit Note… and Delete act on.
+		/// </summary>
 		[Fact]
 		public void CopyToSavedEditNoteAndDelete()
 		{
 			MainForm theMainForm = m_fixture.m_theMainForm;
-			// two rows each: Mono's grid shows the first row added to an empty table only once a second follows
 			MonitorTests.Import(theMainForm, "4500000001");
 			MonitorTests.Import(theMainForm, "4500000008");
-			SelectRow(theMainForm, 0, "m_dataGridMonitor", theMainForm.m_theMonitor.m_dsMonitor.Tables["Monitor"], "4500000001");
-			SelectRow(theMainForm, 0, "m_dataGridMonitor", theMainForm.m_theMonitor.m_dsMonitor.Tables["Monitor"], "4500000008");
-			Ui.Click(theMainForm, theMainForm, "m_saveButton_Click");
+			theMainForm.Invoke(new MethodInvoker(delegate
+			{
+				Ui.Field<TabControl>(theMainForm, "m_tabControlMain").SelectedIndex = 7;
+				Ui.Field<CheckBox>(theMainForm, "m_deleteAllSavedCheckBox").Checked = true;
+			}));
+			Ui.Click(theMainForm, theMainForm, "m_deleteSavedButton_Click");
 			DataTable saved = theMainForm.m_theSaved.m_dsSaved.Tables["Saved"];
+			Assert.Equal(0, saved.Rows.Count);
+			foreach (string sItemID in new string[] { "4500000001", "4500000008" })
+			{
+				SelectRow(theMainForm, 0, "m_dataGridMonitor", theMainForm.m_theMonitor.m_dsMonitor.Tables["Monitor"], sItemID);
+				Ui.Click(theMainForm, theMainForm, "m_saveButton_Click");
+			}
 			Assert.Equal("SIGNED FIRST EDITION NOVEL", saved.Select("[Item ID] = '4500000008'")[0]["Title"]);
 
 			SelectRow(theMainForm, 7, "m_dataGridSaved", saved, "4500000008");
@@ -47,11 +66,13 @@ namespace BrilaVex.Tests
 			theMainForm.Invoke(new MethodInvoker(() => Ui.Field<TextBox>(theNoteForm, "m_noteTextBox").Text = "ask about the jacket"));
 			Ui.Click(theMainForm, theNoteForm, "m_OKButton_Click");
 			Ui.CloseDialog(theMainForm, theNoteForm, DialogResult.OK);
+			Assert.Equal("ask about the jacket", saved.Select("[Item ID] = '4500000008'")[0]["Note"]);
 			Ui.WaitUntil(() => File.ReadAllText("SavedList.xml").Contains("ask about the jacket"), 10, "the note was not saved");
 
 			SelectRow(theMainForm, 7, "m_dataGridSaved", saved, "4500000008");
 			Ui.Click(theMainForm, theMainForm, "m_deleteSavedButton_Click");
-			Assert.Empty(theMainForm.m_theSaved.m_dsSaved.Tables["Saved"].Select("[Item ID] = '4500000008'"));
+			Assert.Empty(saved.Select("[Item ID] = '4500000008'"));
+			Assert.Single(saved.Select("[Item ID] = '4500000001'"));
 		}
 
 		[Fact]

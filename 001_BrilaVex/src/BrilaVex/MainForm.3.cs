@@ -651,6 +651,7 @@ namespace BrilaVex
 			this.m_dataGridMonitor.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_dataGridMonitor_MouseDown);
 			this.m_dataGridMonitor.DoubleClick += new System.EventHandler(this.m_dataGridMonitor_DoubleClick);
 			this.m_dataGridMonitor.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_dataGridMonitor_MouseUp);
+			this.m_dataGridMonitor.DataSourceChanged += new System.EventHandler(this.m_dataGrid_DataSourceChanged);
 			// 
 			// m_tabPageSearchResults
 			// 
@@ -783,6 +784,7 @@ namespace BrilaVex
 			this.m_dataGridSearchResults.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_dataGridSearchResults_MouseDown);
 			this.m_dataGridSearchResults.DoubleClick += new System.EventHandler(this.m_dataGridSearchResults_DoubleClick);
 			this.m_dataGridSearchResults.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_dataGridSearchResults_MouseUp);
+			this.m_dataGridSearchResults.DataSourceChanged += new System.EventHandler(this.m_dataGrid_DataSourceChanged);
 			// 
 			// m_tabPageSearchCriteria
 			// 
@@ -872,6 +874,7 @@ namespace BrilaVex
 			this.m_dataGridSearchCriteria.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_dataGridSearchCriteria_MouseDown);
 			this.m_dataGridSearchCriteria.DoubleClick += new System.EventHandler(this.m_dataGridSearchCriteria_DoubleClick);
 			this.m_dataGridSearchCriteria.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_dataGridSearchCriteria_MouseUp);
+			this.m_dataGridSearchCriteria.DataSourceChanged += new System.EventHandler(this.m_dataGrid_DataSourceChanged);
 			// 
 			// m_tabPageBIN
 			// 
@@ -953,6 +956,7 @@ namespace BrilaVex
 			this.m_dataGridBINResults.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_dataGridBINResults_MouseDown);
 			this.m_dataGridBINResults.DoubleClick += new System.EventHandler(this.m_dataGridBINResults_DoubleClick);
 			this.m_dataGridBINResults.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_dataGridBINResults_MouseUp);
+			this.m_dataGridBINResults.DataSourceChanged += new System.EventHandler(this.m_dataGrid_DataSourceChanged);
 			// 
 			// m_currentBINLabel
 			// 
@@ -1184,6 +1188,7 @@ namespace BrilaVex
 			this.m_dataGridBidsResults.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_dataGridBidsResults_MouseDown);
 			this.m_dataGridBidsResults.DoubleClick += new System.EventHandler(this.m_dataGridBidsResults_DoubleClick);
 			this.m_dataGridBidsResults.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_dataGridBidsResults_MouseUp);
+			this.m_dataGridBidsResults.DataSourceChanged += new System.EventHandler(this.m_dataGrid_DataSourceChanged);
 			// 
 			// m_tabPageGoing
 			// 
@@ -1387,6 +1392,7 @@ namespace BrilaVex
 			this.m_dataGridGGGResults.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_dataGridGGGResults_MouseDown);
 			this.m_dataGridGGGResults.DoubleClick += new System.EventHandler(this.m_dataGridGGGResults_DoubleClick);
 			this.m_dataGridGGGResults.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_dataGridGGGResults_MouseUp);
+			this.m_dataGridGGGResults.DataSourceChanged += new System.EventHandler(this.m_dataGrid_DataSourceChanged);
 			// 
 			// m_tabPageGlobal
 			// 
@@ -1587,6 +1593,7 @@ namespace BrilaVex
 			this.m_dataGridGlobalResults.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_dataGridGlobalResults_MouseDown);
 			this.m_dataGridGlobalResults.DoubleClick += new System.EventHandler(this.m_dataGridGlobalResults_DoubleClick);
 			this.m_dataGridGlobalResults.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_dataGridGlobalResults_MouseUp);
+			this.m_dataGridGlobalResults.DataSourceChanged += new System.EventHandler(this.m_dataGrid_DataSourceChanged);
 			// 
 			// m_tabPageSaved
 			// 
@@ -1651,6 +1658,7 @@ namespace BrilaVex
 			this.m_dataGridSaved.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_dataGridSaved_MouseDown);
 			this.m_dataGridSaved.DoubleClick += new System.EventHandler(this.m_dataGridSaved_DoubleClick);
 			this.m_dataGridSaved.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m_dataGridSaved_MouseUp);
+			this.m_dataGridSaved.DataSourceChanged += new System.EventHandler(this.m_dataGrid_DataSourceChanged);
 			// 
 			// m_tabPageBrowser
 			// 

@@ -134,6 +134,40 @@ namespace BrilaVex
             }
 		}
 
+		/// <summary>
+		/// Mono's DataGrid removes its selected rows on Delete even when ReadOnly: in a grid the
+		/// key is kept from it and left to mainKeyUp, the program's own deletion.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			Control theControl = Control.FromHandle(msg.HWnd);
+			if (keyData == Keys.Delete && theControl != null && (theControl is DataGrid || theControl.Parent is DataGrid))
+			{
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
+		/// <summary>
+		/// Every grid is ReadOnly; Mono's DataGrid still edits row 0 of an empty list that allows
+		/// new rows, and fails, when it gets the focus. Its list is told that it takes none.
+		/// </summary>
+		private void m_dataGrid_DataSourceChanged(object sender, System.EventArgs e)
+		{
+			try
+			{
+				DataGrid theDataGrid = (DataGrid)sender;
+				if (theDataGrid.DataSource != null)
+				{
+					((DataView)((CurrencyManager)theDataGrid.BindingContext[theDataGrid.DataSource, theDataGrid.DataMember]).List).AllowNew = false;
+				}
+			}
+			catch (Exception theException)
+			{
+				ExceptionLog("[Class=MainForm][Method=m_dataGrid_DataSourceChanged][ExceptionMessage=" + theException.Message + "]");
+			}
+		}
+
         /// <summary>
         /// Screen refresh
         /// </summary>
@@ -925,6 +959,8 @@ namespace BrilaVex
                         // SNIPE_NONE written just above, so this check must stay after it.
                         dataRow[Constants.MONITOR_COLUMN_SNIPEINFO] = Constants.SNIPE_NOT_ALLOWED;
                     }
+                    // Mono's DataGrid fails on a first row added while it is bound: unbound here, bound again below
+                    m_dataGridMonitor.SetDataBinding(null, "");
                     m_theMonitor.m_dsMonitor.Tables[Constants.DATASET_MONITOR].Rows.Add(dataRow);
                     // Binding again after the add refreshes the grid. The child controls are then
                     // re-enabled in case an empty table had left them disabled.

@@ -215,6 +215,8 @@ namespace BrilaVex
 						m_theMonitor.m_dsMonitor.Tables[Constants.DATASET_MONITOR].Rows[index].Delete();
 					}
 				}
+				// Bound again so that the grid's current row is not left on a deleted row
+				m_dataGridMonitor.SetDataBinding(m_theMonitor.m_dsMonitor, Constants.DATASET_MONITOR);
 				SetMonitorScreenStates();
 				m_theMonitor.WriteXML();
 			}
@@ -664,6 +666,8 @@ namespace BrilaVex
 					dataRow[Constants.SEARCHRESULTS_COLUMN_SHIPPING] = theEbayItemInfo.m_sShipping;
 					dataRow[Constants.SEARCHRESULTS_COLUMN_TIMELEFT] = theEbayItemInfo.m_sTimeRemaining;
 					dataRow[Constants.SEARCHRESULTS_COLUMN_NORESERVE] = theEbayItemInfo.m_bNoReserve;
+					// Mono's DataGrid fails on a first row added while it is bound: unbound here, bound again below
+					m_dataGridSearchResults.SetDataBinding(null, "");
 					m_theEbaySearch.m_dsSearchResults.Tables[Constants.DATASET_SEARCHRESULTS].Rows.Add(dataRow);
 					m_dataGridSearchResults.SetDataBinding(m_theEbaySearch.m_dsSearchResults,Constants.DATASET_SEARCHRESULTS);
 					foreach (System.Windows.Forms.Control control in m_dataGridSearchResults.Controls)

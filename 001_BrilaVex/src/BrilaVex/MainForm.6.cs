@@ -133,8 +133,11 @@ namespace BrilaVex
 				EditSearchCriteriaForm editSearchCriteriaForm = new EditSearchCriteriaForm(this, m_theEbaySearch, m_theSelectCategoryForm, dataRow, false);
 				editSearchCriteriaForm.ShowDialog();
 				// The new row stays detached unless the dialog returns OK, so a cancelled add
-				// leaves the table unchanged.
+				// leaves the table unchanged. Unbound for the add, as Mono's DataGrid fails on a
+				// first row added while it is bound, then bound again to show it.
+				m_dataGridSearchCriteria.SetDataBinding(null, "");
 				if (editSearchCriteriaForm.DialogResult == DialogResult.OK) m_theEbaySearch.m_dsSearchCriteria.Tables[Constants.DATASET_SEARCHCRITERIA].Rows.Add(dataRow);
+				m_dataGridSearchCriteria.SetDataBinding(m_theEbaySearch.m_dsSearchCriteria, Constants.DATASET_SEARCHCRITERIA);
 
 				SetSearchCriteriaScreenStates();
 			}
@@ -221,6 +224,8 @@ namespace BrilaVex
 						m_theEbaySearch.m_dsSearchCriteria.Tables[Constants.DATASET_SEARCHCRITERIA].Rows[nIndex].Delete();
 					}
 				}
+				// Bound again so that the grid's current row is not left on a deleted row
+				m_dataGridSearchCriteria.SetDataBinding(m_theEbaySearch.m_dsSearchCriteria, Constants.DATASET_SEARCHCRITERIA);
 				SetSearchCriteriaScreenStates();
 				// Save the deletions. This also runs after a delete-all.
 				m_theEbaySearch.WriteXML();
@@ -408,6 +413,8 @@ namespace BrilaVex
 					dataRow[Constants.BINRESULTS_COLUMN_SHIPPING]	= theEbayItemInfo.m_sShipping;
 					dataRow[Constants.BINRESULTS_COLUMN_TIMELEFT]	= theEbayItemInfo.m_sTimeRemaining;
 
+					// Mono's DataGrid fails on a first row added while it is bound: unbound here, bound again below
+					m_dataGridBINResults.SetDataBinding(null, "");
 					m_theBINScreener.m_dsBINResults.Tables[Constants.DATASET_BINRESULTS].Rows.Add(dataRow);
 					// Rebind after each add so the grid shows the new row.
 					m_dataGridBINResults.SetDataBinding(m_theBINScreener.m_dsBINResults, Constants.DATASET_BINRESULTS);
@@ -696,6 +703,8 @@ namespace BrilaVex
 					dataRow[Constants.BIDSRESULTS_COLUMN_PERCENTBELOW]	= theEbayItemInfo.m_sPercentBelowFairMarket;
 					dataRow[Constants.BIDSRESULTS_COLUMN_TIMELEFT]		= theEbayItemInfo.m_sTimeRemaining;
 
+					// Mono's DataGrid fails on a first row added while it is bound: unbound here, bound again below
+					m_dataGridBidsResults.SetDataBinding(null, "");
 					m_theBidsScreener.m_dsBidsResults.Tables[Constants.DATASET_BIDSRESULTS].Rows.Add(dataRow);
 					// Rebind so the new bids row appears, then turn the grid controls back on.
 					m_dataGridBidsResults.SetDataBinding(m_theBidsScreener.m_dsBidsResults, Constants.DATASET_BIDSRESULTS);

@@ -487,6 +487,8 @@ namespace BrilaVex
 					newRow[Constants.GGGRESULTS_COLUMN_FAIRMARKET] = theEbayItemInfo.m_sFairMarket;
 					newRow[Constants.GGGRESULTS_COLUMN_PERCENTBELOW] = theEbayItemInfo.m_sPercentBelowFairMarket;
 					newRow[Constants.GGGRESULTS_COLUMN_TIMELEFT] = theEbayItemInfo.m_sTimeRemaining;
+					// Mono's DataGrid fails on a first row added while it is bound: unbound here, bound again below
+					m_dataGridGGGResults.SetDataBinding(null, "");
 					m_theGGGScreener.m_dsGGGResults.Tables[Constants.DATASET_GGGRESULTS].Rows.Add(newRow);
 
 					//Refresh the grid results
@@ -948,6 +950,8 @@ namespace BrilaVex
 					newRow[Constants.GLOBALRESULTS_COLUMN_FAIRMARKET] = theEbayItemInfo.m_sFairMarket;
 					newRow[Constants.GLOBALRESULTS_COLUMN_PERCENTBELOW] = theEbayItemInfo.m_sPercentBelowFairMarket;
 					newRow[Constants.GLOBALRESULTS_COLUMN_TIMELEFT] = theEbayItemInfo.m_sTimeRemaining;
+					// Mono's DataGrid fails on a first row added while it is bound: unbound here, bound again below
+					m_dataGridGlobalResults.SetDataBinding(null, "");
 					m_theGlobalScreener.m_dsGlobalResults.Tables[Constants.DATASET_GLOBALRESULTS].Rows.Add(newRow);
 
 					//Refresh the grid results

@@ -301,6 +301,8 @@ namespace BrilaVex
                     newSavedRow[Constants.SAVED_COLUMN_NOTE] = "";
 
                     // save row to dataset
+                    // Mono's DataGrid fails on a first row added while it is bound: unbound here, bound again below
+                    m_dataGridSaved.SetDataBinding(null, "");
                     m_theSaved.m_dsSaved.Tables[Constants.DATASET_SAVED].Rows.Add(newSavedRow);
                     m_dataGridSaved.SetDataBinding(m_theSaved.m_dsSaved, Constants.DATASET_SAVED);
 
@@ -364,6 +366,8 @@ namespace BrilaVex
                         m_theSaved.m_dsSaved.Tables[Constants.DATASET_SAVED].Rows[iRow].Delete();
                     }
                 }
+                // Bound again so that the grid's current row is not left on a deleted row
+                m_dataGridSaved.SetDataBinding(m_theSaved.m_dsSaved, Constants.DATASET_SAVED);
 
                 SetSavedScreenStates();
 
