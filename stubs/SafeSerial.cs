@@ -1,8 +1,9 @@
 // Stand-in for the SafeSerial licensing control (the OCX behind Axsase.AxSafeSerial, CLSID
 // E242A783-E945-11D2-BDA2-0000C0EB2A6A). A 30-day trial that never registers: IsRegistered() is
 // 0, the first run's date is kept in a file of its own (sase.dat in the working directory),
-// DaysLeft counts down from it, Execution() raises OnTimeExpired once the trial is over, and
-// ValidateCode() refuses every registration number.
+// DaysLeft counts down from it, Execution() raises OnTimeExpired once the trial is over,
+// ValidateCode() refuses every registration number (LastSSError 10), and Checklicense() on an
+// expired trial raises OnTerminate with LastSSError set, which ends the program.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -17,6 +18,8 @@ namespace sase
 	{
 		private const string FILE_TRIAL = "sase.dat";
 		private const int TRIAL_DAYS = 30;
+		private const int ERROR_INVALID_CODE = 10;
+		private const int ERROR_TIME_EXPIRED = 1;
 		private Hashtable m_hashSinks = new Hashtable();
 		private int m_nNextCookie = 1;
 
@@ -75,7 +78,23 @@ namespace sase
 		public int readcounter() { return Counter; }
 		public int ReadDaysAllowed() { return TRIAL_DAYS; }
 		public bool RegisterDlg() { return false; }
-		public int Checklicense() { return IsRegistered(); }
+
+		public int Checklicense()
+		{
+			if (IsRegistered() == 0 && !TrialRunning())
+			{
+				if (LastSSError == 0)
+				{
+					LastSSError = ERROR_TIME_EXPIRED;
+				}
+				foreach (ISafeSerialEvents sink in new ArrayList(m_hashSinks.Values))
+				{
+					sink.OnTerminate();
+				}
+			}
+			return IsRegistered();
+		}
+
 		public int IsRegistered() { return 0; }
 		public void SafeTrans() { }
 		public void SafeImport() { }
@@ -83,9 +102,14 @@ namespace sase
 		public void LogInUser() { }
 		public void LogOutUser() { }
 
+		private bool TrialRunning()
+		{
+			return (DateTime.Today - GetFirstRun()).TotalDays <= TRIAL_DAYS;
+		}
+
 		public bool Execution()
 		{
-			if ((DateTime.Today - GetFirstRun()).TotalDays <= TRIAL_DAYS)
+			if (TrialRunning())
 			{
 				return true;
 			}
@@ -108,6 +132,7 @@ namespace sase
 
 		public string ValidateCode(string unlockcode)
 		{
+			LastSSError = ERROR_INVALID_CODE;
 			throw new COMException("Invalid registration number");
 		}
 

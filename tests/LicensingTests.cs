@@ -43,11 +43,11 @@ namespace BrilaVex.Tests
 		}
 
 		/// <summary>
-		/// The program itself, started with its trial over: the registration dialog opens and its
-		/// Cancel ends the program.
+		/// The program itself, started with its trial over: the registration dialog opens; its
+		/// Cancel ends the program, and so does a refused registration number.
 		/// </summary>
 		[Fact]
-		public void TrialOverOpensRegistrationAndCancelEndsTheProgram()
+		public void TrialOverOpensRegistrationAndCancelOrARefusedNumberEndsTheProgram()
 		{
 			string sDir = Path.Combine(Path.GetTempPath(), "brilavex-expired");
 			Directory.CreateDirectory(sDir);
@@ -56,18 +56,38 @@ namespace BrilaVex.Tests
 				File.Copy(Path.Combine(AppFixture.WorkDir, sFile), Path.Combine(sDir, sFile), true);
 			}
 			File.WriteAllText(Path.Combine(sDir, "sase.dat"), DateTime.Today.AddDays(-31).ToString("yyyy-MM-dd"));
-			Process program = Process.Start(new ProcessStartInfo("mono", "BrilaVex.exe") { WorkingDirectory = sDir, UseShellExecute = false });
-			try
+			foreach (bool bNumber in new bool[] { false, true })
 			{
-				string sWindow = "";
-				Ui.WaitUntil(() => (sWindow = Run("xdotool", "search --name \"Register BrilaVex\"").Trim()).Length > 0, 120, "no registration dialog");
-				Run("xdotool", "key --window " + sWindow.Split('\n')[0] + " space");
-				Assert.True(program.WaitForExit(30000), "Cancel did not end the program");
+				Process program = Process.Start(new ProcessStartInfo("mono", "BrilaVex.exe") { WorkingDirectory = sDir, UseShellExecute = false });
+				try
+				{
+					string sWindow = WaitForWindow("Register BrilaVex");
+					if (bNumber)
+					{
+						// the number typed, OK: refused, then the program says it is terminating
+						Run("xdotool", "mousemove --window " + sWindow + " 100 275 click 1");
+						Run("xdotool", "type --window " + sWindow + " 1234-5678-9012");
+						Run("xdotool", "key --window " + sWindow + " Return");
+						Run("xdotool", "key --window " + WaitForWindow("BrilaVex") + " space");
+						Ui.WaitUntil(() => Run("xdotool", "search --onlyvisible --name \"^Register BrilaVex$\"").Trim().Length == 0, 30, "the registration dialog stayed open");
+						sWindow = WaitForWindow("BrilaVex");
+					}
+					Run("xdotool", "key --window " + sWindow + " space");
+					Assert.True(program.WaitForExit(30000), bNumber ? "a refused number let the program run on" : "Cancel did not end the program");
+				}
+				finally
+				{
+					if (!program.HasExited) program.Kill();
+				}
 			}
-			finally
-			{
-				if (!program.HasExited) program.Kill();
-			}
+			Assert.Contains("[Method=m_OKButton_Click][ExceptionMessage=Invalid registration number]", File.ReadAllText(Path.Combine(sDir, "exception.log")));
+		}
+
+		private static string WaitForWindow(string a_sName)
+		{
+			string sWindow = "";
+			Ui.WaitUntil(() => (sWindow = Run("xdotool", "search --onlyvisible --name \"^" + a_sName + "$\"").Trim()).Length > 0, 120, "no window " + a_sName);
+			return sWindow.Split('\n')[0];
 		}
 
 		public static string Run(string a_sCommand, string a_sArguments)
