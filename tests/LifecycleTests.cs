@@ -107,6 +107,7 @@ namespace BrilaVex.Tests
 		{
 			MainForm theMainForm = m_fixture.m_theMainForm;
 			MonitorTests.Import(theMainForm, "4500000001");
+			string sTimeLeft = SnipeTests.Cell(theMainForm, "4500000001", "Time Left");
 			string sPDFDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
 			Directory.CreateDirectory(sPDFDir);
 			int nBefore = Directory.GetFiles(sPDFDir).Length;
@@ -119,6 +120,9 @@ namespace BrilaVex.Tests
 			string sText = File.ReadAllText("printed.txt");
 			Assert.Contains("High Bid", sText);
 			Assert.Contains("EGYPTIAN SCARAB AMULET", sText);
+			// the last visible column, as far as its width takes the value ("45 MINS 10 SECS")
+			Assert.Contains("Time Left", sText);
+			Assert.Contains(sTimeLeft.Substring(0, 7), sText);
 			Assert.DoesNotContain("SnipeInfo", sText);
 		}
 	}

@@ -77,6 +77,12 @@ namespace BrilaVex
 		{
 			try
 			{
+				// the page is measured in hundredths of an inch, which Mono's printer graphics
+				// draws as points: scaled once to match (it ignores PageUnit)
+				if (Type.GetType("Mono.Runtime") != null)
+				{
+					e.Graphics.ScaleTransform(0.72f, 0.72f);
+				}
 				Font theFont = new Font("Microsoft Sans Serif", 8);
 				Font theHeaderFont = new Font(theFont, FontStyle.Bold);
 				// page units are hundredths of an inch
