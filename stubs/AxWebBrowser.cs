@@ -15,6 +15,7 @@ namespace AxSHDocVw
 		public AxWebBrowser() : base("8856f961-340a-11d0-a96b-00c04fd705a2")
 		{
 			m_addressLabel.Dock = DockStyle.Fill;
+			m_addressLabel.UseMnemonic = false;
 			Controls.Add(m_addressLabel);
 		}
 

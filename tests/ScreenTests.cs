@@ -79,6 +79,29 @@ namespace BrilaVex.Tests
 			Assert.Contains("37905", System.IO.File.ReadAllText("categories"));
 		}
 
+		/// <summary>
+		/// A criterion whose price and shipping boxes are left at the defaults Config.xml gives them:
+		/// only its words and category typed.
+		/// </summary>
+		[Fact]
+		public void BuyItNowScreenListsMatchesOfACriterionLeftAtItsDefaults()
+		{
+			MainForm theMainForm = m_fixture.m_theMainForm;
+			EditSearchCriteriaForm theForm = Ui.Open<EditSearchCriteriaForm>(theMainForm, theMainForm, "AddButton_Click");
+			theMainForm.Invoke(new MethodInvoker(delegate
+			{
+				Ui.Field<TextBox>(theForm, "m_categoryTextBox").Text = "267";
+				Ui.Field<TextBox>(theForm, "m_searchPhraseTextBox").Text = "novel";
+			}));
+			Ui.Click(theMainForm, theForm, "OKButton_Click");
+			Ui.CloseDialog(theMainForm, theForm, DialogResult.OK);
+			Ui.Click(theMainForm, theMainForm, "m_BINScreenButton_Click");
+			DataTable results = theMainForm.m_theBINScreener.m_dsBINResults.Tables["BINResults"];
+			Ui.WaitUntil(() => HasItem(theMainForm, results, "4500000008") && HasItem(theMainForm, results, "4500000007"), 120, "no Buy-It-Now result");
+			Ui.Click(theMainForm, theMainForm, "m_BINScreenButton_Click");
+			Assert.Equal("US $45.00", results.Select("[Item ID] = '4500000008'")[0]["BIN Price"]);
+		}
+
 		[Fact]
 		public void GoingGoingGoneFindsNoReserveItemsEndingWithinTheRange()
 		{

@@ -135,17 +135,5 @@ namespace BrilaVex.Tests
 			Assert.Equal("Yes", dataRow["Monitor"]);
 			Assert.NotNull(MonitorTests.MonitorRow(theMainForm, "4500000002"));
 		}
-
-		[Fact]
-		public void BuyItNowScreenKeepsListingsWithinTheShippingRange()
-		{
-			MainForm theMainForm = m_fixture.m_theMainForm;
-			AddCriterion(theMainForm, "novel", "267");
-			Ui.Click(theMainForm, theMainForm, "m_BINScreenButton_Click");
-			DataTable results = theMainForm.m_theBINScreener.m_dsBINResults.Tables["BINResults"];
-			Ui.WaitUntil(() => ScreenTests.HasItem(theMainForm, results, "4500000008") && ScreenTests.HasItem(theMainForm, results, "4500000007"), 120, "no Buy-It-Now result");
-			Ui.Click(theMainForm, theMainForm, "m_BINScreenButton_Click");
-			Assert.Equal("US $45.00", results.Select("[Item ID] = '4500000008'")[0]["BIN Price"]);
-		}
 	}
 }

@@ -93,6 +93,21 @@ namespace BrilaVex
 						foreBrush										= new SolidBrush(Color.White);
 					}
 				}
+				else if(m_sTableName == Constants.DATASET_BIDSRESULTS)
+				{
+					if((string)m_theMainForm.m_theBidsScreener.m_dsBidsResults.Tables
+						[m_sTableName].Rows[rowNum][Constants.BIDSRESULTS_COLUMN_MONITOR]
+						== Constants.YES)
+					{
+						backBrush										= new SolidBrush(Color.Black);
+						foreBrush										= new SolidBrush(Color.White);
+					}
+					if(m_theMainForm.m_dataGridBidsResults.IsSelected(rowNum))
+					{
+						backBrush										= new SolidBrush(Color.Blue);
+						foreBrush										= new SolidBrush(Color.White);
+					}
+				}
 				else if(m_sTableName == Constants.DATASET_GGGRESULTS)
 				{
 					if((string)m_theMainForm.m_theGGGScreener.m_dsGGGResults.Tables

@@ -755,6 +755,7 @@ namespace BrilaVex
                         m_importStatusLabel.Text = "Import OK";
                         m_importStatusLabel.ForeColor = Color.Green;
                         m_importStatusLabel.Refresh();
+                        Application.DoEvents();
                         // The UI thread sleeps for two seconds so the status text stays visible.
                         // The window does not respond during that time.
                         Thread.Sleep(2000);
@@ -766,6 +767,7 @@ namespace BrilaVex
                         m_importStatusLabel.Text = "Import FAILED";
                         m_importStatusLabel.ForeColor = Color.Red;
                         m_importStatusLabel.Refresh();
+                        Application.DoEvents();
                         Thread.Sleep(2000);
                         m_importStatusLabel.Text = "";
                     }
