@@ -81,7 +81,7 @@ namespace sase
 
 		public int Checklicense()
 		{
-			if (IsRegistered() == 0 && !TrialRunning())
+			if (!TrialRunning())
 			{
 				if (LastSSError == 0)
 				{

@@ -28,7 +28,7 @@ namespace BrilaVex.Tests
 			theMainForm.Invoke(new MethodInvoker(() => Ui.Field<TextBox>(theMainForm, "m_searchTextBox").Text = "scarab & amulet"));
 			Assert.Equal("http://www.google.com/search?&q=scarab %26 amulet", Press(theMainForm, "m_toolBarButtonGoogle"));
 			Assert.Equal("http://www.amazon.com/exec/obidos/search-handle-url/index=blended&field-keywords=scarab %26 amulet", Press(theMainForm, "m_toolBarButtonAmazon"));
-			Assert.StartsWith("http://search-completed.ebay.com/search/search.dll?MfcISAPICommand=GetResult&query=scarab+%26+amulet", Press(theMainForm, "m_toolBarButtonCompleted"));
+			Assert.StartsWith("http://search-completed.ebay.com/search/search.dll?MfcISAPICommand=GetResult&query=scarab%20%26%20amulet", Press(theMainForm, "m_toolBarButtonCompleted"));
 			Assert.StartsWith("http://www.amazon.com/", Press(theMainForm, "m_toolBarButtonBack"));
 			Assert.StartsWith("http://search-completed.ebay.com/", Press(theMainForm, "m_toolBarButtonNext"));
 			int nRows = theMainForm.m_theMonitor.m_dsMonitor.Tables["Monitor"].Rows.Count;

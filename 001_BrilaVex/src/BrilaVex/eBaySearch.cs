@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Globalization;
 using System.Threading;
-using System.Web;
 using System.Windows.Forms;
 
 namespace BrilaVex
@@ -123,7 +122,7 @@ namespace BrilaVex
 		public string GetCompletedItemsURL( string a_sCategory, string a_sSearchText )
 		{
 			string	url	= "http://search-completed.ebay." + m_theMainForm.GetEbaySiteExtension();
-			url			+= "/search/search.dll?MfcISAPICommand=GetResult&query=" + HttpUtility.UrlEncode( a_sSearchText );
+			url			+= "/search/search.dll?MfcISAPICommand=GetResult&query=" + Uri.EscapeDataString( a_sSearchText );
 			url			+= "&category0=" + a_sCategory + "&SortProperty=MetaEndSort";
 			return url;
 		}
