@@ -106,11 +106,19 @@ namespace BrilaVex.Tests
 		public void GoingGoingGoneFindsNoReserveItemsEndingWithinTheRange()
 		{
 			MainForm theMainForm = m_fixture.m_theMainForm;
+			// a page whose last item has a reserve and ends within the range is still read
+			ChooseCategories(theMainForm, "m_selectGGGCategoriesButton_Click", "m_gggCategoryTreeView", "37907");
+			theMainForm.Invoke(new MethodInvoker(() => { theMainForm.m_maxAuctionNumericUpDown.Value = 60; theMainForm.m_minAuctionNumericUpDown.Value = 10; }));
+			Ui.Click(theMainForm, theMainForm, "m_gggScreenButton_Click");
+			DataTable results = theMainForm.m_theGGGScreener.m_dsGGGResults.Tables["GGGResults"];
+			Ui.WaitUntil(() => HasItem(theMainForm, results, "4500000022"), 120, "the no-reserve item before a reserve one was not found");
+			Ui.WaitUntil(() => !(bool)theMainForm.Invoke(new Func<bool>(() => Ui.Field<bool>(theMainForm, "m_bGGGRunning"))), 120, "the screen did not end");
+
 			ChooseCategories(theMainForm, "m_selectGGGCategoriesButton_Click", "m_gggCategoryTreeView", "20081");
 			Assert.True(theMainForm.m_theSelectCategoryForm.m_hashCheckedGGGCategories.ContainsKey("20081"));
 			theMainForm.Invoke(new MethodInvoker(() => { theMainForm.m_maxAuctionNumericUpDown.Value = 20; theMainForm.m_minAuctionNumericUpDown.Value = 10; }));
 			Ui.Click(theMainForm, theMainForm, "m_gggScreenButton_Click");
-			DataTable results = theMainForm.m_theGGGScreener.m_dsGGGResults.Tables["GGGResults"];
+			results = theMainForm.m_theGGGScreener.m_dsGGGResults.Tables["GGGResults"];
 			Ui.WaitUntil(() => HasItem(theMainForm, results, "4500000002"), 120, "the item ending in 10-20 minutes was not found");
 			Assert.False(HasItem(theMainForm, results, "4500000003"));	// reserve not met
 			Assert.False(HasItem(theMainForm, results, "4500000001"));	// ends later

@@ -64,10 +64,21 @@ namespace BrilaVex.Tests
 			theMainForm.Invoke(new MethodInvoker(() => Ui.Field<TabControl>(theMainForm, "m_tabControlMain").SelectedIndex = 2));
 			theMainForm.Invoke(new MethodInvoker(() => Ui.Field<DataGrid>(theMainForm, "m_dataGridSearchCriteria").CurrentRowIndex = nBefore));
 			EditSearchCriteriaForm theForm = Ui.Open<EditSearchCriteriaForm>(theMainForm, theMainForm, "m_dataGridSearchCriteria_DoubleClick");
-			theMainForm.Invoke(new MethodInvoker(() => Ui.Field<TextBox>(theForm, "m_searchPhraseTextBox").Text = "oil lamp"));
+			theMainForm.Invoke(new MethodInvoker(delegate
+			{
+				Ui.Field<TextBox>(theForm, "m_searchPhraseTextBox").Text = "oil lamp";
+				// a click on a match type, then the space bar on it, leaves it checked
+				CheckedListBox list = Ui.Field<CheckedListBox>(theForm, "m_searchTypeCheckedListBox");
+				System.Drawing.Rectangle item = list.GetItemRectangle(2);
+				MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, item.X + item.Width / 2, item.Y + item.Height / 2, 0);
+				Ui.Call(list, list, "OnMouseDown", click);
+				Ui.Call(list, list, "OnMouseUp", click);
+				Ui.Call(list, list, "OnKeyPress", new KeyPressEventArgs(' '));
+			}));
 			Ui.Click(theMainForm, theForm, "OKButton_Click");
 			Ui.CloseDialog(theMainForm, theForm, DialogResult.OK);
 			Assert.Equal("oil lamp", dataRow["Search For"]);
+			Assert.Equal("Exact phrase", dataRow["Search Type"]);
 			Assert.Contains("oil lamp", System.IO.File.ReadAllText("SearchCriteria.xml"));
 
 			Select(theMainForm, "m_dataGridSearchCriteria", nBefore);

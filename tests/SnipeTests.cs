@@ -102,6 +102,12 @@ namespace BrilaVex.Tests
 			theMainForm.BeginInvoke(new MethodInvoker(() => Ui.Click(theMainForm, theTunerForm, "m_snipeTunerButton_Click")));
 			string sResult = Ui.AnswerMessageBox(theMainForm, DialogResult.OK);
 			Ui.CloseDialog(theMainForm, theTunerForm, DialogResult.OK);
+			// a second run skips the listings this user now leads: no bid counts, and the seconds are kept
+			theMainForm.BeginInvoke(new MethodInvoker(() => Ui.Click(theMainForm, theSnipeForm, "m_testSnipeButton_Click")));
+			theTunerForm = Ui.WaitForForm<SnipeTunerForm>(theMainForm);
+			IAsyncResult run = theMainForm.BeginInvoke(new MethodInvoker(() => Ui.Click(theMainForm, theTunerForm, "m_snipeTunerButton_Click")));
+			Assert.True(run.AsyncWaitHandle.WaitOne(60000), "the second run did not end");
+			Ui.CloseDialog(theMainForm, theTunerForm, DialogResult.OK);
 			Ui.CloseDialog(theMainForm, theSnipeForm, DialogResult.Cancel);
 			Assert.StartsWith("The average snipe time from your machine to eBay is 1 seconds.", sResult);
 			Assert.Equal("1", theMainForm.m_drSettings["SnipeSeconds"].ToString());

@@ -255,6 +255,7 @@ namespace BrilaVex
             this.m_searchTypeCheckedListBox.ThreeDCheckBoxes = true;
             this.m_toolTip.SetToolTip(this.m_searchTypeCheckedListBox, "Select how the search criteria will be matched");
             this.m_searchTypeCheckedListBox.SelectedIndexChanged += new System.EventHandler(this.SearchTypeCheckedListBox_SelectedIndexChanged);
+            this.m_searchTypeCheckedListBox.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.SearchTypeCheckedListBox_ItemCheck);
             // 
             // m_searchDescriptionCheckBox
             // 
@@ -481,6 +482,24 @@ namespace BrilaVex
                 // Like every handler in this form, it logs the error through the main form and
                 // does not rethrow.
                 m_theMainForm.ExceptionLog("[Class=EditSearchCriteriaForm][Method=SearchTypeCheckedListBox_SelectedIndexChanged][ExceptionMessage=" + excep.Message + "]");
+            }
+        }
+
+        /////////////////////////////////////////////////////////////////////
+        // Event handler for ItemCheck event on Checkbox list box
+        /////////////////////////////////////////////////////////////////////
+        private void SearchTypeCheckedListBox_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            try
+            {
+                // A click or space on the selected item would uncheck it without a selection
+                // change, leaving no match type checked; the selected item stays checked.
+                if (e.Index == m_searchTypeCheckedListBox.SelectedIndex)
+                    e.NewValue = CheckState.Checked;
+            }
+            catch (Exception excep)
+            {
+                m_theMainForm.ExceptionLog("[Class=EditSearchCriteriaForm][Method=SearchTypeCheckedListBox_ItemCheck][ExceptionMessage=" + excep.Message + "]");
             }
         }
 
@@ -786,6 +805,7 @@ namespace BrilaVex
             catch (Exception excep)
             {
                 m_theMainForm.ExceptionLog("[Class=EditSearchCriteriaForm][Method=AverageButton_Click][ExceptionMessage=" + excep.Message + "]");
+                this.Enabled = true;
             }
         }
 
@@ -795,7 +815,7 @@ namespace BrilaVex
         private void OKButton_Click(object sender, System.EventArgs e)
         {
             // The button's DialogResult is OK, so the dialog closes with OK once this handler
-            // returns.
+            // returns, unless the save fails.
             try
             {
                 // The active column is cleared on every save, both for edits and for new searches.
@@ -850,6 +870,8 @@ namespace BrilaVex
             catch (Exception excep)
             {
                 m_theMainForm.ExceptionLog("[Class=EditSearchCriteriaForm][Method=OKButton_Click][ExceptionMessage=" + excep.Message + "]");
+                // The dialog stays open, so a failed save is not returned as OK.
+                this.DialogResult = DialogResult.None;
             }
         }
 
@@ -894,6 +916,7 @@ namespace BrilaVex
             catch (Exception excep)
             {
                 m_theMainForm.ExceptionLog("[Class=EditSearchCriteriaForm][Method=SelectCategoryButton_Click][ExceptionMessage=" + excep.Message + "]");
+                this.Enabled = true;
             }
         }
 	}

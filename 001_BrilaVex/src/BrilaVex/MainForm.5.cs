@@ -402,8 +402,10 @@ namespace BrilaVex
 			{
 				DoRefreshDelegate handler = new DoRefreshDelegate(theRefreshTimerInfo.m_theMainForm.DoRefresh);
 				// The timer fires on a thread-pool thread, so DoRefresh is marshalled onto the UI
-				// thread with Invoke before it touches controls or starts the refresh thread.
-				theRefreshTimerInfo.m_theMainForm.Invoke(handler);
+				// thread with Invoke before it touches controls or starts the refresh thread. A
+				// refresh still running is left to finish, as DoRefresh would halt it.
+				if (theRefreshTimerInfo.m_theMainForm.m_bMonitorRefreshRunning == false)
+					theRefreshTimerInfo.m_theMainForm.Invoke(handler);
 			}
 			catch(Exception excep)
 			{	

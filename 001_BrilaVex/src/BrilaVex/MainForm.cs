@@ -311,6 +311,9 @@ namespace BrilaVex
 				{
 					ExceptionLog("[Class=MainForm][Method=MainForm][InnerExceptionMessage=" + ex.InnerException.Message + "]");
 				}
+				// A half-built form can't run, so the start ends here.
+				MessageBox.Show("BrilaVex could not start:\n" + ex.Message, "BrilaVex", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				System.Environment.Exit(0);
 			}
 		}
 		
@@ -471,8 +474,8 @@ namespace BrilaVex
 		{
 			try
 			{
-				RegistryKey OurKey = Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
-				RegistryKey brilavex = OurKey.OpenSubKey("BrilaVex", true);
+				RegistryKey OurKey = Registry.LocalMachine.OpenSubKey("SOFTWARE");
+				RegistryKey brilavex = OurKey.OpenSubKey("BrilaVex");
 				if (brilavex != null)
 				{
 					string sVersion = (string)brilavex.GetValue(Constants.REG_VERSION);

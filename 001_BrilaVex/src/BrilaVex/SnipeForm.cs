@@ -774,10 +774,12 @@ namespace BrilaVex
                     theTimerCallbackInfo.m_theSnipeForm = this;
                     theTimerCallbackInfo.m_sItemID = sItemID;
 
-                    System.Threading.Timer theNewSnipeTimer = new System.Threading.Timer(theTimerCallback, theTimerCallbackInfo, Convert.ToInt64(theWaitTime.TotalMilliseconds), Timeout.Infinite);
+                    System.Threading.Timer theNewSnipeTimer = new System.Threading.Timer(theTimerCallback, theTimerCallbackInfo, Timeout.Infinite, Timeout.Infinite);
                     m_hashTimers.Add(a_dataRow[Constants.MONITOR_COLUMN_ITEMID], theNewSnipeTimer);
                     m_hashTimerInfo.Add(a_dataRow[Constants.MONITOR_COLUMN_ITEMID], theTimerInfo);
                     m_nPendingSnipeCount++;
+                    // Started once its info is stored; a snipe time already past fires at once.
+                    theNewSnipeTimer.Change(Math.Max(0, Convert.ToInt64(theWaitTime.TotalMilliseconds)), Timeout.Infinite);
 
                     RefreshMonitorDataRowDelegate theRefreshMonitorDataRowDelegate = new RefreshMonitorDataRowDelegate(m_theMainForm.RefreshMonitorDataRow);
                     m_theMainForm.Invoke(theRefreshMonitorDataRowDelegate, new object[] { a_dataRow, anItem });
@@ -934,209 +936,215 @@ namespace BrilaVex
             bool bGGGDidStop = m_theMainForm.StopGGGThread();
             bool bGlobalDidStop = m_theMainForm.StopGlobalThread();
 
-            SnipeLog("[event=BeginSnipe][itemID=" + a_sItemID + "][country=" + m_theMainForm.m_theCountry + "]");
-      
-            EbayItemInfo anItem = m_theMainForm.m_theEbaySearch.GetEbayItemInfo(a_sItemID, false, true, true);
-
-            if (anItem.m_bValid)
+            try
             {
-                if ((a_nWaitSeconds < 0) && (anItem.m_sHighBidder.ToUpper() == a_sUsername.ToUpper()))
+                SnipeLog("[event=BeginSnipe][itemID=" + a_sItemID + "][country=" + m_theMainForm.m_theCountry + "]");
+      
+                EbayItemInfo anItem = m_theMainForm.m_theEbaySearch.GetEbayItemInfo(a_sItemID, false, true, true);
+
+                if (anItem.m_bValid)
                 {
-                    theSnipeStatusInfo.m_snipeStatus = SnipeStatus.HighBidder;
-                    SnipeLog("[event=SnipeTunerHighBidder][high_bidder=" + anItem.m_sHighBidder + "]" + "username=" + a_sUsername + "]");
-                    return theSnipeStatusInfo;
-                }
-
-                decimal dCurrentBid = m_theMainForm.m_theEbaySearch.GetDecimal(anItem.m_sHighBid);
-
-                SnipeLog("[event=SnipeItemDetails][itemID=" + a_sItemID + "][category=" + anItem.m_sCategory + "][current_bid=" + dCurrentBid + "][high_bidder=" + anItem.m_sHighBidder + "][snipe_bid=" + a_dSnipeBid + "][number_bids=" + anItem.m_sBids + "][country=" + m_theMainForm.m_theCountry + "]");
-
-                if ((a_dSnipeBid > dCurrentBid) || ((a_dSnipeBid == dCurrentBid) && (anItem.m_sBids == "0")))   // Handle the "starting bid" first bidder scenario
-                {
-                    SnipeLog("[event=SnipeBidAllowed][itemID=" + a_sItemID + "]");
-                    string sResult = MakeBid(a_sItemID, anItem.m_sCategory, a_dSnipeBid, a_sUsername, a_sPassword, ref theSnipeStatusInfo);
-
-                    if (a_bLDA)
+                    if ((a_nWaitSeconds < 0) && (anItem.m_sHighBidder.ToUpper() == a_sUsername.ToUpper()))
                     {
-                        string sLDAResult = DoLDA(a_sItemID, a_sUsername, a_sPassword);
-                        if (sLDAResult.Length > 0)
+                        theSnipeStatusInfo.m_snipeStatus = SnipeStatus.HighBidder;
+                        SnipeLog("[event=SnipeTunerHighBidder][high_bidder=" + anItem.m_sHighBidder + "]" + "username=" + a_sUsername + "]");
+                        return theSnipeStatusInfo;
+                    }
+
+                    decimal dCurrentBid = m_theMainForm.m_theEbaySearch.GetDecimal(anItem.m_sHighBid);
+
+                    SnipeLog("[event=SnipeItemDetails][itemID=" + a_sItemID + "][category=" + anItem.m_sCategory + "][current_bid=" + dCurrentBid + "][high_bidder=" + anItem.m_sHighBidder + "][snipe_bid=" + a_dSnipeBid + "][number_bids=" + anItem.m_sBids + "][country=" + m_theMainForm.m_theCountry + "]");
+
+                    if ((a_dSnipeBid > dCurrentBid) || ((a_dSnipeBid == dCurrentBid) && (anItem.m_sBids == "0")))   // Handle the "starting bid" first bidder scenario
+                    {
+                        SnipeLog("[event=SnipeBidAllowed][itemID=" + a_sItemID + "]");
+                        string sResult = MakeBid(a_sItemID, anItem.m_sCategory, a_dSnipeBid, a_sUsername, a_sPassword, ref theSnipeStatusInfo);
+
+                        if (a_bLDA)
                         {
-                            sResult = sLDAResult;
-                        }
-                    }
-
-                    string sHighBidder = "";
-                    int nIndex = 0;
-                    int nPosition = sResult.IndexOf("HIGH BIDDER:");
-                    if (nPosition == -1)
-                    {
-                        nPosition = sResult.IndexOf("WINNING BIDDER:");
-                    }
-
-                    if (nPosition > 0)
-                    {
-                        nIndex = sResult.IndexOf("</A>", nPosition);
-                        nPosition = sResult.LastIndexOf("\">", nIndex) + 2;
-                        sHighBidder = sResult.Substring(nPosition, nIndex - nPosition);
-                    }
-
-                    bool bUserIsHighBidder = false;
-
-                    if ((sHighBidder.Length > 0) && (sHighBidder == a_sUsername.ToUpper()))
-                    {
-                        bUserIsHighBidder = true;
-                    }
-
-                    if (bUserIsHighBidder)
-                    {
-                        SnipeLog("[event=UserIsHighBidder][itemID=" + a_sItemID + "]");
-                        string sURL = "http://cgi6.ebay.";
-
-                        if (m_theMainForm.m_theCountry == Country.Canada || (int)m_theMainForm.m_theCountry == 0)
-                        {
-                            if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(anItem.m_sCategory))
+                            string sLDAResult = DoLDA(a_sItemID, a_sUsername, a_sPassword);
+                            if (sLDAResult.Length > 0)
                             {
-                                sURL += "com/ebaymotors";
+                                sResult = sLDAResult;
+                            }
+                        }
+
+                        string sHighBidder = "";
+                        int nIndex = 0;
+                        int nPosition = sResult.IndexOf("HIGH BIDDER:");
+                        if (nPosition == -1)
+                        {
+                            nPosition = sResult.IndexOf("WINNING BIDDER:");
+                        }
+
+                        if (nPosition > 0)
+                        {
+                            nIndex = sResult.IndexOf("</A>", nPosition);
+                            nPosition = sResult.LastIndexOf("\">", nIndex) + 2;
+                            sHighBidder = sResult.Substring(nPosition, nIndex - nPosition);
+                        }
+
+                        bool bUserIsHighBidder = false;
+
+                        if ((sHighBidder.Length > 0) && (sHighBidder == a_sUsername.ToUpper()))
+                        {
+                            bUserIsHighBidder = true;
+                        }
+
+                        if (bUserIsHighBidder)
+                        {
+                            SnipeLog("[event=UserIsHighBidder][itemID=" + a_sItemID + "]");
+                            string sURL = "http://cgi6.ebay.";
+
+                            if (m_theMainForm.m_theCountry == Country.Canada || (int)m_theMainForm.m_theCountry == 0)
+                            {
+                                if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(anItem.m_sCategory))
+                                {
+                                    sURL += "com/ebaymotors";
+                                }
+                                else
+                                {
+                                    sURL += m_theMainForm.GetEbaySiteExtension();
+                                }
                             }
                             else
                             {
                                 sURL += m_theMainForm.GetEbaySiteExtension();
                             }
+
+                            sURL += "/aw-cgi/eBayISAPI.dll?ViewBids&item=";
+                            sURL += a_sItemID;
+
+                            Thread.Sleep(2000);
+
+                            sResult = m_theMainForm.DoWebRequest(sURL, true).ToUpper();
+                            nPosition = sResult.IndexOf(a_sUsername.ToUpper());
+                            nPosition = sResult.IndexOf("<!--** DISPLAY TIME OF BID IF IT IS PROVIDED **-->", nPosition);
+                            nPosition = sResult.IndexOf(">", nPosition) + 1;
+                            nIndex = sResult.IndexOf("<", nPosition);
+
+                            string sTimeSinceEndOfAuction = sResult.Substring(nPosition, nIndex - nPosition);
+                            DateTime dtSnipeTimeUTC = m_theMainForm.m_theEbaySearch.GetEbayTimeUTC(sTimeSinceEndOfAuction);
+
+                            TimeSpan theTimeBeforeBidDelta = dtSnipeTimeUTC.Subtract(dtMyTimeBeforeBid);
+                            theSnipeStatusInfo.m_dSnipeSecondsElapsed = theTimeBeforeBidDelta.TotalSeconds;
+
+                            SnipeLog("[event=SnipeComplete][itemID=" + a_sItemID + "][seconds_elapsed=" + theTimeBeforeBidDelta.TotalSeconds + "]");
+                            theSnipeStatusInfo.m_snipeStatus = SnipeStatus.Won;
+
+                            if (a_nWaitSeconds > 0)
+                            {
+                                Thread.Sleep((a_nWaitSeconds + 2) * 1000);
+                                sURL = m_theMainForm.m_theEbaySearch.GetItemURL(a_sItemID);
+                                sResult = m_theMainForm.DoWebRequest(sURL, true).ToUpper();
+                                nPosition = sResult.IndexOf("WINNING BIDDER:");
+
+                                if (nPosition > 0)
+                                {
+                                    nIndex = sResult.IndexOf("</A>", nPosition);
+                                    nPosition = sResult.LastIndexOf(">", nIndex) + 1;
+
+                                    string sWinningBidder = sResult.Substring(nPosition, nIndex - nPosition);
+
+                                    if (a_sUsername.ToUpper().CompareTo(sWinningBidder) == 0)
+                                    {
+                                        SnipeLog("[event=SnipeWon][itemID=" + a_sItemID + "][winner=" + sWinningBidder + "]");
+                                    }
+                                    else
+                                    {
+                                        theSnipeStatusInfo.m_snipeStatus = SnipeStatus.Outbid;
+                                        SnipeLog("[event=SnipeOutbid][itemID=" + a_sItemID + "][winner=" + sWinningBidder + "]");
+                                    }
+                                }
+                            }
                         }
                         else
                         {
-                            sURL += m_theMainForm.GetEbaySiteExtension();
-                        }
-
-                        sURL += "/aw-cgi/eBayISAPI.dll?ViewBids&item=";
-                        sURL += a_sItemID;
-
-                        Thread.Sleep(2000);
-
-                        sResult = m_theMainForm.DoWebRequest(sURL, true).ToUpper();
-                        nPosition = sResult.IndexOf(a_sUsername.ToUpper());
-                        nPosition = sResult.IndexOf("<!--** DISPLAY TIME OF BID IF IT IS PROVIDED **-->", nPosition);
-                        nPosition = sResult.IndexOf(">", nPosition) + 1;
-                        nIndex = sResult.IndexOf("<", nPosition);
-
-                        string sTimeSinceEndOfAuction = sResult.Substring(nPosition, nIndex - nPosition);
-                        DateTime dtSnipeTimeUTC = m_theMainForm.m_theEbaySearch.GetEbayTimeUTC(sTimeSinceEndOfAuction);
-
-                        TimeSpan theTimeBeforeBidDelta = dtSnipeTimeUTC.Subtract(dtMyTimeBeforeBid);
-                        theSnipeStatusInfo.m_dSnipeSecondsElapsed = theTimeBeforeBidDelta.TotalSeconds;
-
-                        SnipeLog("[event=SnipeComplete][itemID=" + a_sItemID + "][seconds_elapsed=" + theTimeBeforeBidDelta.TotalSeconds + "]");
-                        theSnipeStatusInfo.m_snipeStatus = SnipeStatus.Won;
-
-                        if (a_nWaitSeconds > 0)
-                        {
-                            Thread.Sleep((a_nWaitSeconds + 2) * 1000);
-                            sURL = m_theMainForm.m_theEbaySearch.GetItemURL(a_sItemID);
-                            sResult = m_theMainForm.DoWebRequest(sURL, true).ToUpper();
-                            nPosition = sResult.IndexOf("WINNING BIDDER:");
-
+                            string sCurrentBid = "";
+                            nPosition = sResult.IndexOf("CURRENT BID");
                             if (nPosition > 0)
                             {
-                                nIndex = sResult.IndexOf("</A>", nPosition);
-                                nPosition = sResult.LastIndexOf(">", nIndex) + 1;
+                                nPosition = sResult.IndexOf("<B>", nPosition) + 3;
+                                nIndex = sResult.IndexOf("<", nPosition);
+                                sCurrentBid = sResult.Substring(nPosition, nIndex - nPosition);
 
-                                string sWinningBidder = sResult.Substring(nPosition, nIndex - nPosition);
-
-                                if (a_sUsername.ToUpper().CompareTo(sWinningBidder) == 0)
+                                if (m_theMainForm.m_theCountry == Country.UK && char.IsDigit(sCurrentBid[0]))
                                 {
-                                    SnipeLog("[event=SnipeWon][itemID=" + a_sItemID + "][winner=" + sWinningBidder + "]");
+                                    sCurrentBid = "£" + sCurrentBid;
+                                }
+                            }
+
+                            decimal dCurrentBid2 = m_theMainForm.m_theEbaySearch.GetDecimal(sCurrentBid);
+
+                            if (dCurrentBid2 >= a_dSnipeBid)
+                            {
+                                theSnipeStatusInfo.m_snipeStatus = SnipeStatus.Outbid;
+                                SnipeLog("[event=SnipeBidOutbid][itemID=" + a_sItemID + "]");
+                            }
+                            else
+                            {
+                                nPosition = sResult.IndexOf("OR PASSWORD INVALID");
+
+                                if (nPosition > 0)
+                                {
+                                    theSnipeStatusInfo.m_snipeStatus = SnipeStatus.InvalidAccount;
+                                    SnipeLog("[event=SnipeBidInvalidAccount][itemID=" + a_sItemID + "]");
                                 }
                                 else
                                 {
-                                    theSnipeStatusInfo.m_snipeStatus = SnipeStatus.Outbid;
-                                    SnipeLog("[event=SnipeOutbid][itemID=" + a_sItemID + "][winner=" + sWinningBidder + "]");
+                                    theSnipeStatusInfo.m_snipeStatus = SnipeStatus.NotAccepted;
+                                    SnipeLog("[event=SnipeBidNotAccepted][itemID=" + a_sItemID + "]");
                                 }
                             }
                         }
                     }
                     else
                     {
-                        string sCurrentBid = "";
-                        nPosition = sResult.IndexOf("CURRENT BID");
-                        if (nPosition > 0)
-                        {
-                            nPosition = sResult.IndexOf("<B>", nPosition) + 3;
-                            nIndex = sResult.IndexOf("<", nPosition);
-                            sCurrentBid = sResult.Substring(nPosition, nIndex - nPosition);
-
-                            if (m_theMainForm.m_theCountry == Country.UK && char.IsDigit(sCurrentBid[0]))
-                            {
-                                sCurrentBid = "£" + sCurrentBid;
-                            }
-                        }
-
-                        decimal dCurrentBid2 = m_theMainForm.m_theEbaySearch.GetDecimal(sCurrentBid);
-
-                        if (dCurrentBid2 >= a_dSnipeBid)
-                        {
-                            theSnipeStatusInfo.m_snipeStatus = SnipeStatus.Outbid;
-                            SnipeLog("[event=SnipeBidOutbid][itemID=" + a_sItemID + "]");
-                        }
-                        else
-                        {
-                            nPosition = sResult.IndexOf("OR PASSWORD INVALID");
-
-                            if (nPosition > 0)
-                            {
-                                theSnipeStatusInfo.m_snipeStatus = SnipeStatus.InvalidAccount;
-                                SnipeLog("[event=SnipeBidInvalidAccount][itemID=" + a_sItemID + "]");
-                            }
-                            else
-                            {
-                                theSnipeStatusInfo.m_snipeStatus = SnipeStatus.NotAccepted;
-                                SnipeLog("[event=SnipeBidNotAccepted][itemID=" + a_sItemID + "]");
-                            }
-                        }
+                        theSnipeStatusInfo.m_snipeStatus = SnipeStatus.Outbid;
+                        SnipeLog("[event=SnipeBidNotAllowed(outbid)][itemID=" + a_sItemID + "]");
                     }
                 }
                 else
                 {
-                    theSnipeStatusInfo.m_snipeStatus = SnipeStatus.Outbid;
-                    SnipeLog("[event=SnipeBidNotAllowed(outbid)][itemID=" + a_sItemID + "]");
+                    theSnipeStatusInfo.m_snipeStatus = SnipeStatus.NotAccepted;
+                    SnipeLog("[event=SnipeError][msg=eBayItemInfo INVALID]");
                 }
             }
-            else
+            finally
             {
-                theSnipeStatusInfo.m_snipeStatus = SnipeStatus.NotAccepted;
-                SnipeLog("[event=SnipeError][msg=eBayItemInfo INVALID]");
-            }
+                // The stopped threads start again however the snipe ended.
+                if (bMonitorDidStop)
+                {
+                    m_theMainForm.DoRefresh();
+                }
 
-            if (bMonitorDidStop)
-            {
-                m_theMainForm.DoRefresh();
-            }
+                if (bSearchDidStop)
+                {
+                    m_theMainForm.DoSearch(true);
+                }
 
-            if (bSearchDidStop)
-            {
-                m_theMainForm.DoSearch(true);
-            }
+                if (bBINDidStop)
+                {
+                    m_theMainForm.DoBINScreen(true);
+                }
 
-            if (bBINDidStop)
-            {
-                m_theMainForm.DoBINScreen(true);
-            }
+                if (bBidsDidStop)
+                {
+                    m_theMainForm.DoBidsScreen(true);
+                }
 
-            if (bBidsDidStop)
-            {
-                m_theMainForm.DoBidsScreen(true);
-            }
+                if (bGGGDidStop)
+                {
+                    m_theMainForm.DoGGGScreen(true);
+                }
 
-            if (bGGGDidStop)
-            {
-                m_theMainForm.DoGGGScreen(true);
-            }
+                if (bGlobalDidStop)
+                {
+                    m_theMainForm.DoGlobalScreen(true);
+                }
 
-            if (bGlobalDidStop)
-            {
-                m_theMainForm.DoGlobalScreen(true);
+                m_theMainForm.m_bSnipeInProgress = false;
             }
-
-            m_theMainForm.m_bSnipeInProgress = false;
 
             return theSnipeStatusInfo;
         }

@@ -429,21 +429,24 @@ namespace BrilaVex
 				}
 				// process the completed results
 				{
-					// Rounds up to whole seconds, e.g. an average of 2.3 becomes 3; with no
-					// counted bid the result is 0.
+					// Rounds up to whole seconds, e.g. an average of 2.3 becomes 3.
 					int nAverageTime = Convert.ToInt32(Math.Ceiling(Math.Abs(dAverageTime)));
-					// Minimum is set before Value because assigning a Value below the current
-					// Minimum throws.
-					m_theMainForm.m_theSnipeForm.m_snipeTimeNumericUpDown.Minimum = nAverageTime;
-					m_theMainForm.m_theSnipeForm.m_snipeTimeNumericUpDown.Value   = nAverageTime;
-					// The snipe time and its floor are both saved as the same value.
-					m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_SECONDS]    = nAverageTime;
-					m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_SECONDSMIN] = nAverageTime;
-					MessageBox.Show("The average snipe time from your machine to eBay is " +
-						nAverageTime + " seconds.\nThis value will be used as your minimum snipe time threshold on the Configure Snipe screen.",
-						"Snipe Tuner", 
-						MessageBoxButtons.OK, 
-						MessageBoxIcon.Information);
+					// With no counted bid there is no average, and the settings are kept.
+					if (nSuccessfulBids > 0)
+					{
+						// Minimum is set before Value because assigning a Value below the current
+						// Minimum throws.
+						m_theMainForm.m_theSnipeForm.m_snipeTimeNumericUpDown.Minimum = nAverageTime;
+						m_theMainForm.m_theSnipeForm.m_snipeTimeNumericUpDown.Value   = nAverageTime;
+						// The snipe time and its floor are both saved as the same value.
+						m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_SECONDS]    = nAverageTime;
+						m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_SECONDSMIN] = nAverageTime;
+						MessageBox.Show("The average snipe time from your machine to eBay is " +
+							nAverageTime + " seconds.\nThis value will be used as your minimum snipe time threshold on the Configure Snipe screen.",
+							"Snipe Tuner", 
+							MessageBoxButtons.OK, 
+							MessageBoxIcon.Information);
+					}
 					m_progressBar.Value = 0;
 					m_item.Text         = "";
 					this.Refresh();

@@ -276,7 +276,7 @@ namespace BrilaVex
 						nIndex1 = sResult.IndexOf("<B>", nIndex1 - 25) + 3;
 						int nIndex2 = sResult.IndexOf("</B>", nIndex1);
 						string sItemsFound = sResult.Substring(nIndex1, (nIndex2 - nIndex1));
-						int nItemsFound = Convert.ToInt32(sItemsFound);
+						int nItemsFound = Convert.ToInt32(sItemsFound.Replace(",", ""));
 
 						// Determine whether to continue
 						theItemsToProcessResult = HasItemsToProcess(sResult);
@@ -407,9 +407,9 @@ namespace BrilaVex
 				m_theMainForm.BeginInvoke(setBidsItemLabelTextDelegate, new object[] { theEbayItemInfo.m_sTitle });
 
 				// The minutes are only parsed when the text holds both "MINS" and "SECS", for
-				// example "12 MINS 30 SECS". An invalid or reserve item with such text falls
-				// through to the checks below.
-				if (theEbayItemInfo.m_bValid && theEbayItemInfo.m_bNoReserve &&
+				// example "12 MINS 30 SECS". An invalid item with such text falls through to the
+				// checks below; the reserve is checked when the page's items are read.
+				if (theEbayItemInfo.m_bValid &&
 					(theEbayItemInfo.m_sTimeRemaining.IndexOf("MINS") > 0) &&
 					(theEbayItemInfo.m_sTimeRemaining.IndexOf("SECS") > 0))
 				{

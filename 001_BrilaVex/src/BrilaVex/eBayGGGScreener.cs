@@ -275,14 +275,14 @@ namespace BrilaVex
 						{
 							// Steps back 25 characters from the country phrase to find the bold
 							// number that comes before it, so the phrase must follow its count
-							// within that span. A count with separators or other text inside the
-							// bold tags makes Convert.ToInt32 throw, which ends the whole scan
-							// through the outer catch.
+							// within that span. Thousands separators are dropped from the count;
+							// other text inside the bold tags makes Convert.ToInt32 throw, which
+							// ends the whole scan through the outer catch.
 							n1				= result.IndexOf("<B>", n1-25)+3;
 							n2				= result.IndexOf("</B>", n1);
                       
 							string	sResult	= result.Substring(n1, n2-n1);
-							int		nResult	= Convert.ToInt32(sResult);
+							int		nResult	= Convert.ToInt32(sResult.Replace(",", ""));
 
 							// The page is classified before it is processed. Only OK pages get
 							// their items read, while More moves on to the next page without
@@ -394,7 +394,8 @@ namespace BrilaVex
 			GetMaxTimeDelegate		maxTime		= new GetMaxTimeDelegate(m_theMainForm.getMaxTime);
 			int						nMaxTime	= (int)m_theMainForm.Invoke(maxTime);
 
-			// An item that is not valid or has a reserve goes to the fallback branch below. There,
+			// Only the time left is judged here; the reserve is checked when the page's items
+			// are read. An item that is not valid goes to the fallback branch below. There,
 			// text holding an H after position 0 counts as AboveMax, and any other text that is
 			// not Ended counts as BelowMin.
 			if (a_sItemID.Length > 0)
@@ -404,9 +405,9 @@ namespace BrilaVex
 				SetItemLabelTextDelegate setDelegate = new SetItemLabelTextDelegate(m_theMainForm.SetGGGLabelText);
 				m_theMainForm.BeginInvoke(setDelegate, new Object[]{eii.m_sTitle});
 
-				if (eii.m_bValid && eii.m_bNoReserve && (eii.m_sTimeRemaining.IndexOf("MINS") > 0) && (eii.m_sTimeRemaining.IndexOf("SECS") > 0))
+				if (eii.m_bValid && (eii.m_sTimeRemaining.IndexOf("MINS") > 0) && (eii.m_sTimeRemaining.IndexOf("SECS") > 0))
 				{
-					// valid NoReserve MINS SECS
+					// valid MINS SECS
 					int		minsPos			= eii.m_sTimeRemaining.IndexOf("M");
 					// Takes the text before the first M as the minute count, for example "12 MINS
 					// 30 SECS" gives 12. The range check that follows is inclusive at both ends.

@@ -259,6 +259,8 @@ namespace BrilaVex
 					System.IO.StreamReader objReader = new System.IO.StreamReader(objStream);
 					// The page is upper-cased once so every marker search below can use capitals.
 					string result = objReader.ReadToEnd().ToUpper();
+					objReader.Close();
+					objResponse.Close();
 
 					// Each country's page puts a different phrase next to the item count; -1 means
 					// the phrase was not found and the loop stops.
@@ -292,14 +294,14 @@ namespace BrilaVex
 						m = result.IndexOf("<B>", m - 25) + 3;
 						int n = result.IndexOf("</B>", m);
 						string numItems = result.Substring(m, n - m);
-						int numItemsInt = Convert.ToInt32(numItems);
+						int numItemsInt = Convert.ToInt32(numItems.Replace(",", ""));
 						if (numItemsInt > 0)
 						{
 							this.ProcessSearchResult(result);
 						}
 						// Stops once this page covers the reported total. For example, 130 items
-						// gives 130 / 50 = 2, so it stops after page 2.
-						if (j >= numItemsInt / 50)
+						// gives (130 + 49) / 50 = 3, so it stops after page 3.
+						if (j >= (numItemsInt + 49) / 50)
 						{
 							// 100 is used as a value past any page number the loop will reach,
 							// which ends the loop.
@@ -312,8 +314,9 @@ namespace BrilaVex
 					}
 				}
 			}
-			catch
+			catch (Exception e)
 			{
+				m_theMainForm.ExceptionLog("[Class=eBayGoingGoneScreener][Method=DoScreen][ExceptionMessage=" + e.Message + "]");
 			}
 
 			ScreenThreadStopDelegate threadStop = new ScreenThreadStopDelegate(m_theMainForm.ScreenThreadStop);
