@@ -439,7 +439,7 @@ namespace BrilaVex
 		#endregion
 		#region MISC UTILITY METHODS
 		/// <summary>
-		/// This method escapes the percent, ampersand and hash characters of a search string for URL.
+		/// This method escapes the percent, ampersand, hash and plus characters of a search string for URL.
 		/// </summary>
 		/// <param name="a_sSearch">Specifies the search string to format.</param>
 		/// <returns>Returns a valid search formatted search string for URL.</returns>
@@ -454,6 +454,7 @@ namespace BrilaVex
 				sRet = a_sSearch.Replace("%", "%25"); // replace percent
 				sRet = sRet.Replace("&" , "%26"); // replace ampersand
 				sRet = sRet.Replace("#", "%23"); // replace hash
+				sRet = sRet.Replace("+", "%2B"); // replace plus
 			}
 			catch(Exception ex)
 			{

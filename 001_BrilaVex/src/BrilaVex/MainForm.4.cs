@@ -302,8 +302,8 @@ namespace BrilaVex
             {
                 bool bConfirmClose = false;
                 // This is the same pending-snipe check as MainForm_Closing. Application.Exit
-                // raises the form's Closing event, so a confirmed exit runs that check and can
-                // show its prompt a second time.
+                // raises the form's Closing event, so a confirmed exit leaves that handler first
+                // and is not asked a second time.
                 foreach (DataRow dr in m_theMonitor.m_dsMonitor.Tables[Constants.DATASET_MONITOR].Rows)
                 {
                     if ((string)dr[Constants.MONITOR_COLUMN_SNIPEINFO] == Constants.SNIPE_PENDING)
@@ -318,6 +318,7 @@ namespace BrilaVex
                     if (result1 == DialogResult.Yes)
                     {
                         // Answering No simply returns, and the application keeps running.
+                        this.Closing -= new System.ComponentModel.CancelEventHandler(this.MainForm_Closing);
                         Application.Exit();
                     }
                 }
@@ -780,7 +781,7 @@ namespace BrilaVex
             }
         }
         /// <summary>
-        /// This function replaces the % , & and # symbols with their URL references
+        /// This function replaces the % , &, # and + symbols with their URL references
         /// </summary>
         private string FormatSearchString(string a_sSearch)
         {
@@ -792,6 +793,7 @@ namespace BrilaVex
                 sReturnValue = a_sSearch.Replace("%", "%25");
                 sReturnValue = sReturnValue.Replace("&", "%26");
                 sReturnValue = sReturnValue.Replace("#", "%23");
+                sReturnValue = sReturnValue.Replace("+", "%2B");
             }
             catch (Exception theException)
             {

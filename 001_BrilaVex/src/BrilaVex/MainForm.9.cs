@@ -240,9 +240,10 @@ namespace BrilaVex
 				{ 
 					// FileMode.Create truncates any existing file, so the previous list is lost if
 					// WriteXml then fails.
-					FileStream fsXMLFile = new FileStream(Constants.FILE_MONITORLIST, FileMode.Create, FileAccess.Write);
-					m_dsMonitor.WriteXml(fsXMLFile);
-					fsXMLFile.Close();
+					using (FileStream fsXMLFile = new FileStream(Constants.FILE_MONITORLIST, FileMode.Create, FileAccess.Write))
+					{
+						m_dsMonitor.WriteXml(fsXMLFile);
+					}
 				}
 			}
 			catch(Exception exception)
@@ -257,12 +258,13 @@ namespace BrilaVex
 			{
 				// If the file does not exist yet, the exception is logged and the table stays
 				// empty.
-				FileStream fs = new FileStream(Constants.FILE_MONITORLIST, FileMode.Open);
-				m_dsMonitor.ReadXml(fs);
+				using (FileStream fs = new FileStream(Constants.FILE_MONITORLIST, FileMode.Open))
+				{
+					m_dsMonitor.ReadXml(fs);
+				}
 				// The dataset field is replaced by a copy of the loaded data. Anything that took a
 				// reference to the old dataset before this point keeps the old object.
 				m_dsMonitor = m_dsMonitor.Copy();
-				fs.Close();
 			}
 			catch(Exception exception)
 			{

@@ -184,15 +184,15 @@ namespace BrilaVex
 					{
 						bGlobalChecked = true;
 						sCategoryName = sCategoryName.TrimStart('^');
-						// The checked tables hold the name without the motors '*' marker, matching
-						// the node text.
-						m_hashCheckedGlobalCategories.Add(sCategoryNumber, sCategoryName.TrimStart('*'));
+						// The checked tables hold the name without the other lists' markers or the
+						// motors '*' marker, matching the node text.
+						m_hashCheckedGlobalCategories.Add(sCategoryNumber, sCategoryName.TrimStart('@', '~', '*'));
 					}
 					if(sCategoryName[0] == '@')
 					{
 						bGGGChecked = true;
 						sCategoryName = sCategoryName.TrimStart('@');
-						m_hashCheckedGGGCategories.Add(sCategoryNumber, sCategoryName.TrimStart('*'));
+						m_hashCheckedGGGCategories.Add(sCategoryNumber, sCategoryName.TrimStart('~', '*'));
 					}
 					if(sCategoryName[0] == '~')
 					{
@@ -1106,6 +1106,7 @@ namespace BrilaVex
 		/// </summary>
 		public void RefreshCategories()
 		{
+			ProgressForm progressForm = null;
 			try
 			{
 				//de-select tree node in case user hits OK
@@ -1122,7 +1123,7 @@ namespace BrilaVex
 				m_bidsCategoryTreeView.Nodes.Clear();
 
 				//initialize
-				ProgressForm progressForm = new ProgressForm();
+				progressForm = new ProgressForm();
 				progressForm.m_progressStatusLabel.Text = "Loading categories from eBay "
 					+ m_theMainForm.m_theCountry + "...";
 				progressForm.m_progressBar.Minimum = 0;
@@ -1222,6 +1223,7 @@ namespace BrilaVex
 			{
 				//log it
 				m_theMainForm.ExceptionLog("[Class=SelectCategoryForm][Method=RefreshCategories]" + "[ExceptionMessage=" + ex.Message + "]");
+				if (progressForm != null) progressForm.Close();
 			}
 
 			this.Enabled = true;

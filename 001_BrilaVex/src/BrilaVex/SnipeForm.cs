@@ -1304,9 +1304,10 @@ namespace BrilaVex
                     SnipeLog("[event=KeyNotFound][sResult=" + sResult + "]");
                 }
             }
-            catch
+            catch (Exception theException)
             {
                 sResult = "";
+                m_theMainForm.ExceptionLog("[Class=SnipeForm][Method=MakeBid][ExceptionMessage=" + theException.Message + "]");
             }
 
             return sResult;

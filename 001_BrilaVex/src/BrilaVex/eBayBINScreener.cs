@@ -476,8 +476,8 @@ namespace BrilaVex
 
 				url		+= ".ebay." + m_theMainForm.GetEbaySiteExtension();
 				url		+= "/search/search.dll?MfcISAPICommand=GetResult&SortProperty=MetaNewSort&ht=1&query=";
-				// Spaces become '+' only; other characters in the search text are not encoded.
-				url		+= ( (string) a_dataRow[ Constants.SEARCHCRITERIA_COLUMN_SEARCHFOR ] ).Replace( " ", "+" );
+				// Spaces become '+'; other reserved characters in the search text are escaped.
+				url		+= Uri.EscapeDataString( (string) a_dataRow[ Constants.SEARCHCRITERIA_COLUMN_SEARCHFOR ] ).Replace( "%20", "+" );
 				url		+= "&search_option=";
 
 				// Any search type other than the two listed, including an unexpected value, maps

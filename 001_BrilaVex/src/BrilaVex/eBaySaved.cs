@@ -206,11 +206,11 @@ namespace BrilaVex
                 {
                     // FileMode.Create truncates any existing file, so a failure during WriteXml
                     // can leave the saved list partly written.
-                    aStream = new System.IO.FileStream( Constants.FILE_SAVEDLIST, System.IO.FileMode.Create, System.IO.FileAccess.Write );
-                    m_dsSaved.WriteXml( aStream );
-                    // Close is only reached when WriteXml succeeds; on an exception the stream is
-                    // left to the garbage collector and the file can stay open until then.
-                    aStream.Close();        
+                    // The stream is closed whether or not WriteXml succeeds.
+                    using( aStream = new System.IO.FileStream( Constants.FILE_SAVEDLIST, System.IO.FileMode.Create, System.IO.FileAccess.Write ) )
+                    {
+                        m_dsSaved.WriteXml( aStream );
+                    }
                 }
 
             }
@@ -230,18 +230,18 @@ namespace BrilaVex
         {
             try
             {
-                System.IO.FileStream aStream = new System.IO.FileStream( Constants.FILE_SAVEDLIST, System.IO.FileMode.Open );
                 // ReadXml merges into the existing "saved" table built in the constructor, so file
                 // columns with matching names keep the string types set up there. If the file is
                 // missing or unreadable, the exception is logged and the empty table stays in
                 // place.
-                m_dsSaved.ReadXml( aStream );
+                using( System.IO.FileStream aStream = new System.IO.FileStream( Constants.FILE_SAVEDLIST, System.IO.FileMode.Open ) )
+                {
+                    m_dsSaved.ReadXml( aStream );
+                }
                 // The copy is a new DataSet object, so any grid or caller still holding the old
                 // m_dsSaved reference no longer sees later changes; bind to the field only after
                 // the constructor has run.
                 m_dsSaved = m_dsSaved.Copy();
-                // As in writing, the stream is only closed when reading and copying succeed.
-                aStream.Close();
             }
             catch( System.Exception exc )
             {
