@@ -317,7 +317,7 @@ namespace BrilaVex
 			// IndexOf yields -1 and the loop does not run.
 			while( ( startIndex < endIndex ) && ( startIndex > 0 ) )
 			{
-				(m_theMainForm).Invoke( new StepBINProgressDelegate( m_theMainForm.StepBINProgress ) );
+				m_theMainForm.Invoke( new StepBINProgressDelegate( m_theMainForm.StepBINProgress ) );
 
 				// IndexOf returns -1 when no further "&ITEM=" marker exists, so startIndex becomes
 				// 5; the loop condition stays true then, and only the empty item id below ends the
@@ -340,7 +340,7 @@ namespace BrilaVex
 				// a repeat of the previous id is skipped without a lookup.
 				if( ( sItemID != sLastItem ) && !ItemExistsInBINResultsTable( sItemID ) )
 				{
-					EbayItemInfo	eItemInfo	= (m_theMainForm).m_theEbaySearch.GetEbayItemInfo( sItemID, false, false, false );
+					EbayItemInfo	eItemInfo	= m_theMainForm.m_theEbaySearch.GetEbayItemInfo( sItemID, false, false, false );
 
 					if( eItemInfo.m_bValid )
 					{
@@ -350,7 +350,7 @@ namespace BrilaVex
 
 						if( eItemInfo.m_sShipping != Constants.NO_SHIPPING )
 						{
-							dShipCost	= (m_theMainForm).m_theEbaySearch.GetDecimal( eItemInfo.m_sShipping );
+							dShipCost	= m_theMainForm.m_theEbaySearch.GetDecimal( eItemInfo.m_sShipping );
 						}
 
 						DataRow	drSearchCriteriaRow	= m_theMainForm.m_theEbaySearch.m_dsSearchCriteria.Tables[ Constants.DATASET_SEARCHCRITERIA ].Rows[ a_nRow ];
@@ -398,20 +398,20 @@ namespace BrilaVex
 		/// </summary>
 		public void ProcessNewSearchResult( int a_nRow, string a_sResult, bool a_bNotify )
 		{
-			ArrayList	alNewIDs	= (m_theMainForm).m_theEbaySearch.GetNewItemIDs( a_sResult );
+			ArrayList	alNewIDs	= m_theMainForm.m_theEbaySearch.GetNewItemIDs( a_sResult );
 
 			if( alNewIDs.Count > 0 )
 			{
-				(m_theMainForm).Invoke( new SetBINProgressMaxDelegate( m_theMainForm.SetBINProgressMax ), new object[] { alNewIDs.Count } );
-				(m_theMainForm).Invoke( new SetBINProgressValueDelegate( m_theMainForm.SetBINProgressValue ), new object[] { 0 } );
+				m_theMainForm.Invoke( new SetBINProgressMaxDelegate( m_theMainForm.SetBINProgressMax ), new object[] { alNewIDs.Count } );
+				m_theMainForm.Invoke( new SetBINProgressValueDelegate( m_theMainForm.SetBINProgressValue ), new object[] { 0 } );
 
 				foreach( string	sItemID in alNewIDs )
 				{
-					(m_theMainForm).Invoke( new StepBINProgressDelegate( m_theMainForm.StepBINProgress ) );
+					m_theMainForm.Invoke( new StepBINProgressDelegate( m_theMainForm.StepBINProgress ) );
 
 					if( !ItemExistsInBINResultsTable( sItemID ) )
 					{
-						EbayItemInfo	eItemInfo	= (m_theMainForm).m_theEbaySearch.GetEbayItemInfo( sItemID, false, false, false );
+						EbayItemInfo	eItemInfo	= m_theMainForm.m_theEbaySearch.GetEbayItemInfo( sItemID, false, false, false );
 
 						if( eItemInfo.m_bValid )
 						{
@@ -419,7 +419,7 @@ namespace BrilaVex
 
 							if( eItemInfo.m_sShipping != Constants.NO_SHIPPING )
 							{
-								dShipCost	= (m_theMainForm).m_theEbaySearch.GetDecimal( eItemInfo.m_sShipping );
+								dShipCost	= m_theMainForm.m_theEbaySearch.GetDecimal( eItemInfo.m_sShipping );
 							}
 
 							DataRow	drSearchCriteriaRow	= m_theMainForm.m_theEbaySearch.m_dsSearchCriteria.Tables[ Constants.DATASET_SEARCHCRITERIA ].Rows[ a_nRow ];

@@ -26,120 +26,120 @@ namespace BrilaVex
 		{
 			m_theMainForm					= a_mainForm;
 
-			// MONITORRESULTS DATASET & DATATABLE
+			// GGGRESULTS DATASET & DATATABLE
 
 			DataTable		dt				= new DataTable(Constants.DATASET_GGGRESULTS);
-			DataColumn		dcMonitorResults;
+			DataColumn		dataColumn;
         
-			dcMonitorResults				= new DataColumn();
-			dcMonitorResults.DataType		= System.Type.GetType("System.String");
-			dcMonitorResults.ColumnName		= Constants.GGGRESULTS_COLUMN_MONITOR;
-			dcMonitorResults.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
-			dt.Columns.Add(dcMonitorResults);
+			dataColumn				= new DataColumn();
+			dataColumn.DataType		= System.Type.GetType("System.String");
+			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_MONITOR;
+			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
+			dt.Columns.Add(dataColumn);
 			
-			dcMonitorResults				= new DataColumn();
-			dcMonitorResults.DataType		= System.Type.GetType("System.String");
-			dcMonitorResults.ColumnName		= Constants.GGGRESULTS_COLUMN_ITEMID;
-			dcMonitorResults.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
-			dt.Columns.Add(dcMonitorResults);
+			dataColumn				= new DataColumn();
+			dataColumn.DataType		= System.Type.GetType("System.String");
+			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_ITEMID;
+			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
+			dt.Columns.Add(dataColumn);
 
-			dcMonitorResults				= new DataColumn();
-			dcMonitorResults.DataType		= System.Type.GetType("System.String");
-			dcMonitorResults.ColumnName		= Constants.GGGRESULTS_COLUMN_CATEGORY;
-			dcMonitorResults.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
-			dt.Columns.Add(dcMonitorResults);
+			dataColumn				= new DataColumn();
+			dataColumn.DataType		= System.Type.GetType("System.String");
+			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_CATEGORY;
+			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
+			dt.Columns.Add(dataColumn);
 
-			dcMonitorResults				= new DataColumn();
-			dcMonitorResults.DataType		= System.Type.GetType("System.String");
-			dcMonitorResults.ColumnName		= Constants.GGGRESULTS_COLUMN_TITLE;
-			dcMonitorResults.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
-			dt.Columns.Add(dcMonitorResults);
+			dataColumn				= new DataColumn();
+			dataColumn.DataType		= System.Type.GetType("System.String");
+			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_TITLE;
+			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
+			dt.Columns.Add(dataColumn);
         
-			dcMonitorResults				= new DataColumn();
-			dcMonitorResults.DataType		= System.Type.GetType("System.String");
-			dcMonitorResults.ColumnName		= Constants.GGGRESULTS_COLUMN_HIGHBID;
-			dcMonitorResults.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
-			dt.Columns.Add(dcMonitorResults);
+			dataColumn				= new DataColumn();
+			dataColumn.DataType		= System.Type.GetType("System.String");
+			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_HIGHBID;
+			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
+			dt.Columns.Add(dataColumn);
         
-			dcMonitorResults				= new DataColumn();
-			dcMonitorResults.DataType		= System.Type.GetType("System.String");
-			dcMonitorResults.ColumnName		= Constants.GGGRESULTS_COLUMN_NUMBIDS;
-			dcMonitorResults.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
-			dt.Columns.Add(dcMonitorResults);
+			dataColumn				= new DataColumn();
+			dataColumn.DataType		= System.Type.GetType("System.String");
+			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_NUMBIDS;
+			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
+			dt.Columns.Add(dataColumn);
 
-			dcMonitorResults				= new DataColumn();
-			dcMonitorResults.DataType		= System.Type.GetType("System.String");
-			dcMonitorResults.ColumnName		= Constants.GGGRESULTS_COLUMN_FAIRMARKET;
-			dcMonitorResults.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
-			dt.Columns.Add(dcMonitorResults);
+			dataColumn				= new DataColumn();
+			dataColumn.DataType		= System.Type.GetType("System.String");
+			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_FAIRMARKET;
+			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
+			dt.Columns.Add(dataColumn);
 
-			dcMonitorResults				= new DataColumn();
-			dcMonitorResults.DataType		= System.Type.GetType("System.String");
-			dcMonitorResults.ColumnName		= Constants.GGGRESULTS_COLUMN_PERCENTBELOW;
-			dcMonitorResults.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
-			dt.Columns.Add(dcMonitorResults);
+			dataColumn				= new DataColumn();
+			dataColumn.DataType		= System.Type.GetType("System.String");
+			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_PERCENTBELOW;
+			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
+			dt.Columns.Add(dataColumn);
 
-			dcMonitorResults				= new DataColumn();
-			dcMonitorResults.DataType		= System.Type.GetType("System.String");
-			dcMonitorResults.ColumnName		= Constants.GGGRESULTS_COLUMN_TIMELEFT;
-			dcMonitorResults.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
-			dt.Columns.Add(dcMonitorResults);
+			dataColumn				= new DataColumn();
+			dataColumn.DataType		= System.Type.GetType("System.String");
+			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_TIMELEFT;
+			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
+			dt.Columns.Add(dataColumn);
 
-			// MonitorResults TABLESTYLE
+			// GGGResults TABLESTYLE
 
-			DataGridColumnStyle	monitorList_tbcMonitor	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
-			monitorList_tbcMonitor.MappingName		= Constants.GGGRESULTS_COLUMN_MONITOR;
-			monitorList_tbcMonitor.HeaderText		= Constants.GGGRESULTS_COLUMN_MONITOR;
-			monitorList_tbcMonitor.Width			= 0;
-			m_tsGGGResults.GridColumnStyles.Add(monitorList_tbcMonitor);
+			DataGridColumnStyle	columnStyleMonitor	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
+			columnStyleMonitor.MappingName		= Constants.GGGRESULTS_COLUMN_MONITOR;
+			columnStyleMonitor.HeaderText		= Constants.GGGRESULTS_COLUMN_MONITOR;
+			columnStyleMonitor.Width			= 0;
+			m_tsGGGResults.GridColumnStyles.Add(columnStyleMonitor);
 
-			DataGridColumnStyle	monitorList_tbcItemID	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
-			monitorList_tbcItemID.MappingName		= Constants.GGGRESULTS_COLUMN_ITEMID;
-			monitorList_tbcItemID.HeaderText		= Constants.GGGRESULTS_COLUMN_ITEMID;
-			monitorList_tbcItemID.Width				= 0;
-			m_tsGGGResults.GridColumnStyles.Add(monitorList_tbcItemID);
+			DataGridColumnStyle	columnStyleItemID	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
+			columnStyleItemID.MappingName		= Constants.GGGRESULTS_COLUMN_ITEMID;
+			columnStyleItemID.HeaderText		= Constants.GGGRESULTS_COLUMN_ITEMID;
+			columnStyleItemID.Width				= 0;
+			m_tsGGGResults.GridColumnStyles.Add(columnStyleItemID);
 
-			DataGridColumnStyle	monitorList_tbcCategory	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
-			monitorList_tbcCategory.MappingName		= Constants.GGGRESULTS_COLUMN_CATEGORY;
-			monitorList_tbcCategory.HeaderText		= Constants.GGGRESULTS_COLUMN_CATEGORY;
-			monitorList_tbcCategory.Width			= 0;
-			m_tsGGGResults.GridColumnStyles.Add(monitorList_tbcCategory);
+			DataGridColumnStyle	columnStyleCategory	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
+			columnStyleCategory.MappingName		= Constants.GGGRESULTS_COLUMN_CATEGORY;
+			columnStyleCategory.HeaderText		= Constants.GGGRESULTS_COLUMN_CATEGORY;
+			columnStyleCategory.Width			= 0;
+			m_tsGGGResults.GridColumnStyles.Add(columnStyleCategory);
 
-			DataGridColumnStyle	monitorList_tbcTitle	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
-			monitorList_tbcTitle.MappingName		= Constants.GGGRESULTS_COLUMN_TITLE;
-			monitorList_tbcTitle.HeaderText			= Constants.GGGRESULTS_COLUMN_TITLE;
-			monitorList_tbcTitle.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_TITLE]);
-			m_tsGGGResults.GridColumnStyles.Add(monitorList_tbcTitle);
+			DataGridColumnStyle	columnStyleTitle	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
+			columnStyleTitle.MappingName		= Constants.GGGRESULTS_COLUMN_TITLE;
+			columnStyleTitle.HeaderText			= Constants.GGGRESULTS_COLUMN_TITLE;
+			columnStyleTitle.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_TITLE]);
+			m_tsGGGResults.GridColumnStyles.Add(columnStyleTitle);
 
-			DataGridColumnStyle	monitorList_tbcHigh		= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
-			monitorList_tbcHigh.MappingName			= Constants.GGGRESULTS_COLUMN_HIGHBID;
-			monitorList_tbcHigh.HeaderText			= Constants.GGGRESULTS_COLUMN_HIGHBID;
-			monitorList_tbcHigh.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_HIGHBID]);
-			m_tsGGGResults.GridColumnStyles.Add(monitorList_tbcHigh);
+			DataGridColumnStyle	columnStyleHigh		= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
+			columnStyleHigh.MappingName			= Constants.GGGRESULTS_COLUMN_HIGHBID;
+			columnStyleHigh.HeaderText			= Constants.GGGRESULTS_COLUMN_HIGHBID;
+			columnStyleHigh.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_HIGHBID]);
+			m_tsGGGResults.GridColumnStyles.Add(columnStyleHigh);
         
-			DataGridColumnStyle	monitorList_tbcBids		= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
-			monitorList_tbcBids.MappingName			= Constants.GGGRESULTS_COLUMN_NUMBIDS;
-			monitorList_tbcBids.HeaderText			= Constants.GGGRESULTS_COLUMN_NUMBIDS;
-			monitorList_tbcBids.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_NUMBIDS]);
-			m_tsGGGResults.GridColumnStyles.Add(monitorList_tbcBids);
+			DataGridColumnStyle	columnStyleBids		= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
+			columnStyleBids.MappingName			= Constants.GGGRESULTS_COLUMN_NUMBIDS;
+			columnStyleBids.HeaderText			= Constants.GGGRESULTS_COLUMN_NUMBIDS;
+			columnStyleBids.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_NUMBIDS]);
+			m_tsGGGResults.GridColumnStyles.Add(columnStyleBids);
 
-			DataGridColumnStyle	monitorList_tbcFair		= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
-			monitorList_tbcFair.MappingName			= Constants.GGGRESULTS_COLUMN_FAIRMARKET;
-			monitorList_tbcFair.HeaderText			= Constants.GGGRESULTS_COLUMN_FAIRMARKET;
-			monitorList_tbcFair.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_FAIRMARKET]);
-			m_tsGGGResults.GridColumnStyles.Add(monitorList_tbcFair);
+			DataGridColumnStyle	columnStyleFair		= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
+			columnStyleFair.MappingName			= Constants.GGGRESULTS_COLUMN_FAIRMARKET;
+			columnStyleFair.HeaderText			= Constants.GGGRESULTS_COLUMN_FAIRMARKET;
+			columnStyleFair.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_FAIRMARKET]);
+			m_tsGGGResults.GridColumnStyles.Add(columnStyleFair);
 
-			DataGridColumnStyle	monitorList_tbcPercent	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
-			monitorList_tbcPercent.MappingName		= Constants.GGGRESULTS_COLUMN_PERCENTBELOW;
-			monitorList_tbcPercent.HeaderText		= Constants.GGGRESULTS_COLUMN_PERCENTBELOW;
-			monitorList_tbcPercent.Width			= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_PERCENTBELOW]);
-			m_tsGGGResults.GridColumnStyles.Add(monitorList_tbcPercent);
+			DataGridColumnStyle	columnStylePercent	= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
+			columnStylePercent.MappingName		= Constants.GGGRESULTS_COLUMN_PERCENTBELOW;
+			columnStylePercent.HeaderText		= Constants.GGGRESULTS_COLUMN_PERCENTBELOW;
+			columnStylePercent.Width			= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_PERCENTBELOW]);
+			m_tsGGGResults.GridColumnStyles.Add(columnStylePercent);
 
-			DataGridColumnStyle	monitorList_tbcTime		= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
-			monitorList_tbcTime.MappingName			= Constants.GGGRESULTS_COLUMN_TIMELEFT;
-			monitorList_tbcTime.HeaderText			= Constants.GGGRESULTS_COLUMN_TIMELEFT;
-			monitorList_tbcTime.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_TIMELEFT]);
-			m_tsGGGResults.GridColumnStyles.Add(monitorList_tbcTime);
+			DataGridColumnStyle	columnStyleTime		= new DataGridColoredTextBoxColumn(m_theMainForm, Constants.DATASET_GGGRESULTS);
+			columnStyleTime.MappingName			= Constants.GGGRESULTS_COLUMN_TIMELEFT;
+			columnStyleTime.HeaderText			= Constants.GGGRESULTS_COLUMN_TIMELEFT;
+			columnStyleTime.Width				= Convert.ToInt32(m_theMainForm.m_drSettings[Constants.CONFIG_COLUMN_GGGRESULTS_TIMELEFT]);
+			m_tsGGGResults.GridColumnStyles.Add(columnStyleTime);
 
 			// Must match the table name so that the grid applies this style when bound to the
 			// results table.
@@ -158,9 +158,9 @@ namespace BrilaVex
 
 			try
 			{
-				foreach (DataRow dtr in m_dsGGGResults.Tables[Constants.DATASET_GGGRESULTS].Rows)
+				foreach (DataRow dataRow in m_dsGGGResults.Tables[Constants.DATASET_GGGRESULTS].Rows)
 				{
-					if ((String)dtr[Constants.GGGRESULTS_COLUMN_ITEMID] == a_sItemID)
+					if ((String)dataRow[Constants.GGGRESULTS_COLUMN_ITEMID] == a_sItemID)
 					{
 						bRet = true;
 						break;
@@ -328,7 +328,7 @@ namespace BrilaVex
 		/// </summary>
 		private ItemsToProcessResult HasItemsToProcess(String a_sResult)
 		{
-			ItemsToProcessResult	iptr	= ItemsToProcessResult.None;
+			ItemsToProcessResult	result	= ItemsToProcessResult.None;
 
 			ArrayList				itemIDs	= m_theMainForm.m_theEbaySearch.GetItemIDs(a_sResult);
 			if (itemIDs.Count == 0)
@@ -351,18 +351,18 @@ namespace BrilaVex
 					if (inRangeLast == WithinTimeRangeResult.Ended)
 					{
 						// all endeds, so display more
-						iptr				= ItemsToProcessResult.More;
+						result				= ItemsToProcessResult.More;
 					}
 					else if (inRangeLast == WithinTimeRangeResult.BelowMin)
 					{
 						// last already below min, so display more
-						iptr				= ItemsToProcessResult.More;
+						result				= ItemsToProcessResult.More;
 					}
 					else
 					{
 						// if low, just means that the given items are all ended
 						// which we want to keep going on to the next item
-						iptr				= ItemsToProcessResult.OK;						
+						result				= ItemsToProcessResult.OK;						
 					}
 				}
 				else
@@ -371,12 +371,12 @@ namespace BrilaVex
 
 					if ((inRangeLast != WithinTimeRangeResult.AboveMax))
 					{
-							iptr			= ItemsToProcessResult.More;
+							result			= ItemsToProcessResult.More;
 					}
 				}
 			}
 			
-			return iptr;
+			return result;
 		}
 
 		/// <summary>
@@ -386,7 +386,7 @@ namespace BrilaVex
 		/// </summary>
 		private WithinTimeRangeResult IsWithinTimeRange(String a_sItemID)
 		{
-			WithinTimeRangeResult	wtrr		= WithinTimeRangeResult.Yes;
+			WithinTimeRangeResult	result		= WithinTimeRangeResult.Yes;
 
 			GetMinTimeDelegate		minTime		= new GetMinTimeDelegate(m_theMainForm.getMinTime);
 			int						nMinTime	= (int)m_theMainForm.Invoke(minTime);
@@ -400,54 +400,54 @@ namespace BrilaVex
 			// not Ended counts as BelowMin.
 			if (a_sItemID.Length > 0)
 			{
-				EbayItemInfo			eii		= m_theMainForm.m_theEbaySearch.GetEbayItemInfo(a_sItemID, false, false, false);
+				EbayItemInfo			theEbayItemInfo	= m_theMainForm.m_theEbaySearch.GetEbayItemInfo(a_sItemID, false, false, false);
 
 				SetItemLabelTextDelegate setDelegate = new SetItemLabelTextDelegate(m_theMainForm.SetGGGLabelText);
-				m_theMainForm.BeginInvoke(setDelegate, new Object[]{eii.m_sTitle});
+				m_theMainForm.BeginInvoke(setDelegate, new Object[]{theEbayItemInfo.m_sTitle});
 
-				if (eii.m_bValid && (eii.m_sTimeRemaining.IndexOf("MINS") > 0) && (eii.m_sTimeRemaining.IndexOf("SECS") > 0))
+				if (theEbayItemInfo.m_bValid && (theEbayItemInfo.m_sTimeRemaining.IndexOf("MINS") > 0) && (theEbayItemInfo.m_sTimeRemaining.IndexOf("SECS") > 0))
 				{
 					// valid MINS SECS
-					int		minsPos			= eii.m_sTimeRemaining.IndexOf("M");
+					int		minsPos			= theEbayItemInfo.m_sTimeRemaining.IndexOf("M");
 					// Takes the text before the first M as the minute count, for example "12 MINS
 					// 30 SECS" gives 12. The range check that follows is inclusive at both ends.
-					String	timeMinsText	= eii.m_sTimeRemaining.Substring(0, minsPos);
+					String	timeMinsText	= theEbayItemInfo.m_sTimeRemaining.Substring(0, minsPos);
 					int		nMinsRemaining	= Convert.ToInt32(timeMinsText.Trim());
 						
 					// if time left is >= Min, and is <= Max, then display
 
 					if ((nMinsRemaining >= nMinTime) && (nMinsRemaining <= nMaxTime))
 					{
-						wtrr				= WithinTimeRangeResult.Yes;
+						result				= WithinTimeRangeResult.Yes;
 					}
 					else if (nMinsRemaining <  nMinTime)
 					{
-						wtrr				= WithinTimeRangeResult.BelowMin;
+						result				= WithinTimeRangeResult.BelowMin;
 					}
 					else if (nMinsRemaining >  nMaxTime)
 					{
-						wtrr				= WithinTimeRangeResult.AboveMax;
+						result				= WithinTimeRangeResult.AboveMax;
 					}
 				}
-				else if (eii.m_sTimeRemaining == Constants.ENDED)
+				else if (theEbayItemInfo.m_sTimeRemaining == Constants.ENDED)
 				{
 					// ended
-					wtrr					= WithinTimeRangeResult.Ended;
+					result					= WithinTimeRangeResult.Ended;
 				}
 				else
 				{
-					if (eii.m_sTimeRemaining.IndexOf("H") > 0)
+					if (theEbayItemInfo.m_sTimeRemaining.IndexOf("H") > 0)
 					{
-						wtrr				= WithinTimeRangeResult.AboveMax;
+						result				= WithinTimeRangeResult.AboveMax;
 					}
 					else
 					{
-						wtrr				= WithinTimeRangeResult.BelowMin;
+						result				= WithinTimeRangeResult.BelowMin;
 					}
 				}
 			}
 
-			return wtrr;
+			return result;
 		}
 
 		/// <summary>
@@ -529,24 +529,24 @@ namespace BrilaVex
 							// check if item not already in the results list
 							if (!ItemExistsInGGGResultsTable(sItem))
 							{
-								EbayItemInfo			eii		= m_theMainForm.m_theEbaySearch.GetEbayItemInfo(sItem, bGetFM, false, false);
+								EbayItemInfo			theEbayItemInfo	= m_theMainForm.m_theEbaySearch.GetEbayItemInfo(sItem, bGetFM, false, false);
 
 								SetItemLabelTextDelegate setDelegate = new SetItemLabelTextDelegate(m_theMainForm.SetGGGLabelText);
-								m_theMainForm.BeginInvoke(setDelegate, new Object[]{eii.m_sTitle});
+								m_theMainForm.BeginInvoke(setDelegate, new Object[]{theEbayItemInfo.m_sTitle});
 
-								if (eii.m_bValid && eii.m_bNoReserve)
+								if (theEbayItemInfo.m_bValid && theEbayItemInfo.m_bNoReserve)
 								{
-									if ((eii.m_sTimeRemaining.IndexOf("MINS") > 0) && (eii.m_sTimeRemaining.IndexOf("SECS") > 0))
+									if ((theEbayItemInfo.m_sTimeRemaining.IndexOf("MINS") > 0) && (theEbayItemInfo.m_sTimeRemaining.IndexOf("SECS") > 0))
 									{
 										// valid NoReserve MINS SECS
-										int		minsPos			= eii.m_sTimeRemaining.IndexOf("M");
-										String	timeMinsText	= eii.m_sTimeRemaining.Substring(0, minsPos);
+										int		minsPos			= theEbayItemInfo.m_sTimeRemaining.IndexOf("M");
+										String	timeMinsText	= theEbayItemInfo.m_sTimeRemaining.Substring(0, minsPos);
 										int		nMinsRemaining	= Convert.ToInt32(timeMinsText.Trim());
 					
 										// if time left is >= Min, and is <= Max, then display
 										if ((nMinsRemaining >= nMinTime) && (nMinsRemaining <= nMaxTime))
 										{
-											AddAuction(eii);
+											AddAuction(theEbayItemInfo);
 										}
 										else
 										{ 
@@ -567,7 +567,7 @@ namespace BrilaVex
 										// A valid no-reserve item without a minutes-and-seconds
 										// time, such as one with hours left, stops the page. Ended
 										// items are passed over.
-										if (eii.m_sTimeRemaining != Constants.ENDED)
+										if (theEbayItemInfo.m_sTimeRemaining != Constants.ENDED)
 										{
 											// all further item results after this
 											// should also be ended, so stop
@@ -621,24 +621,24 @@ namespace BrilaVex
 					// check if item not already in the results list
 					if (!ItemExistsInGGGResultsTable(item))
 					{
-						EbayItemInfo			eii		= m_theMainForm.m_theEbaySearch.GetEbayItemInfo(item, bGetFM, false, false);
+						EbayItemInfo			theEbayItemInfo	= m_theMainForm.m_theEbaySearch.GetEbayItemInfo(item, bGetFM, false, false);
 
 						SetItemLabelTextDelegate setDelegate = new SetItemLabelTextDelegate(m_theMainForm.SetGGGLabelText);
-						m_theMainForm.BeginInvoke(setDelegate, new Object[]{eii.m_sTitle});
+						m_theMainForm.BeginInvoke(setDelegate, new Object[]{theEbayItemInfo.m_sTitle});
 
-						if (eii.m_bValid && eii.m_bNoReserve)
+						if (theEbayItemInfo.m_bValid && theEbayItemInfo.m_bNoReserve)
 						{
-							if ((eii.m_sTimeRemaining.IndexOf("MINS") > 0) && (eii.m_sTimeRemaining.IndexOf("SECS") > 0))
+							if ((theEbayItemInfo.m_sTimeRemaining.IndexOf("MINS") > 0) && (theEbayItemInfo.m_sTimeRemaining.IndexOf("SECS") > 0))
 							{
 								// valid NoReserve MINS SECS
-								int		minsPos			= eii.m_sTimeRemaining.IndexOf("M");
-								String	timeMinsText	= eii.m_sTimeRemaining.Substring(0, minsPos);
+								int		minsPos			= theEbayItemInfo.m_sTimeRemaining.IndexOf("M");
+								String	timeMinsText	= theEbayItemInfo.m_sTimeRemaining.Substring(0, minsPos);
 								int		nMinsRemaining	= Convert.ToInt32(timeMinsText.Trim());
 					
 								// if time left is >= Min, and is <= Max, then display
 								if ((nMinsRemaining >= nMinTime) && (nMinsRemaining <= nMaxTime))
 								{
-									AddAuction(eii);
+									AddAuction(theEbayItemInfo);
 
 								}
 								else
@@ -653,7 +653,7 @@ namespace BrilaVex
 							}
 							else 
 							{
-								if (eii.m_sTimeRemaining != Constants.ENDED)
+								if (theEbayItemInfo.m_sTimeRemaining != Constants.ENDED)
 								{
 									// all further item results after this
 									// should also be ended, so stop

@@ -209,8 +209,8 @@ namespace BrilaVex
 				// Invoke is synchronous, so the row exists before the worker's next
 				// ItemExistsInGlobalResultsTable check. This keeps the same item from being added
 				// twice. The row is created on the UI thread, which owns the grid's DataSet.
-				CreateNewGlobalResultsDataRowDelegate d = new CreateNewGlobalResultsDataRowDelegate(m_theMainForm.CreateNewGlobalResultsDataRow);
-				m_theMainForm.Invoke(d, new object[] {theEbayItemInfo});
+				CreateNewGlobalResultsDataRowDelegate createNewGlobalResultsDataRowDelegate = new CreateNewGlobalResultsDataRowDelegate(m_theMainForm.CreateNewGlobalResultsDataRow);
+				m_theMainForm.Invoke(createNewGlobalResultsDataRowDelegate, new object[] {theEbayItemInfo});
 			}
 			catch (Exception ex)
 			{
@@ -269,13 +269,13 @@ namespace BrilaVex
 						sCategoryNumber = (string)enumSelected.Key;
 						sCategoryName = (string)enumSelected.Value;
 						string sSetCategoryLabel = sCategoryName + " (" + sCategoryNumber + ")";
-						SetCategoryLabelTextDelegate dSCLT = new SetCategoryLabelTextDelegate(m_theMainForm.SetCategoryLabelText);
-						m_theMainForm.BeginInvoke(dSCLT, new object[]{sSetCategoryLabel});
-						SetGlobalProgressValueDelegate dSGPV = new SetGlobalProgressValueDelegate(m_theMainForm.SetGlobalProgressValue);
-						m_theMainForm.BeginInvoke(dSGPV, new object[]{1});
+						SetCategoryLabelTextDelegate setCategoryLabelTextDelegate = new SetCategoryLabelTextDelegate(m_theMainForm.SetCategoryLabelText);
+						m_theMainForm.BeginInvoke(setCategoryLabelTextDelegate, new object[]{sSetCategoryLabel});
+						SetGlobalProgressValueDelegate setGlobalProgressValueDelegate = new SetGlobalProgressValueDelegate(m_theMainForm.SetGlobalProgressValue);
+						m_theMainForm.BeginInvoke(setGlobalProgressValueDelegate, new object[]{1});
 						string sURL = GetGGGURL(sCategoryNumber);
 						// The page is upper-cased so that the "&ITEM=" search matches.
-						string sResult = (m_theMainForm.DoWebRequest(sURL, false)).ToUpper();
+						string sResult = m_theMainForm.DoWebRequest(sURL, false).ToUpper();
 						// A failure while parsing one page is logged here, and the loop moves on
 						// to the next random category.
 						try
@@ -297,8 +297,8 @@ namespace BrilaVex
 			// Reached only after a non-abort exception. A ThreadAbortException is raised again at
 			// the end of its catch block, so an aborted thread skips this. BeginInvoke posts the
 			// stop to the UI thread without waiting for it.
-			StopGlobalThreadDelegate dSGT = new StopGlobalThreadDelegate(m_theMainForm.StopGlobalThread);
-			m_theMainForm.BeginInvoke(dSGT);
+			StopGlobalThreadDelegate stopGlobalThreadDelegate = new StopGlobalThreadDelegate(m_theMainForm.StopGlobalThread);
+			m_theMainForm.BeginInvoke(stopGlobalThreadDelegate);
 		}
 
 		public void ProcessSearchResult(string a_sResult)
@@ -311,17 +311,17 @@ namespace BrilaVex
 				ProcessNewSearchResult(a_sResult);
 				return;
 			}
-			SetGlobalProgressMaxDelegate dSGPM = new SetGlobalProgressMaxDelegate(m_theMainForm.SetGlobalProgressMax);
+			SetGlobalProgressMaxDelegate setGlobalProgressMaxDelegate = new SetGlobalProgressMaxDelegate(m_theMainForm.SetGlobalProgressMax);
 			// This is synchronous so the maximum is set before any progress steps are posted.
-			m_theMainForm.Invoke(dSGPM, new object[]{nItems});
+			m_theMainForm.Invoke(setGlobalProgressMaxDelegate, new object[]{nItems});
 			
 			int nPos = a_sResult.IndexOf("&ITEM=");
 			string sPrev = "";
 			// IndexOf returns -1 when no marker is left, which ends the loop.
 			while (nPos > 0)
 			{
-				StepGlobalProgressDelegate dSGP = new StepGlobalProgressDelegate(m_theMainForm.StepGlobalProgress);
-				m_theMainForm.BeginInvoke(dSGP);
+				StepGlobalProgressDelegate stepGlobalProgressDelegate = new StepGlobalProgressDelegate(m_theMainForm.StepGlobalProgress);
+				m_theMainForm.BeginInvoke(stepGlobalProgressDelegate);
 				// 6 is the length of "&ITEM=", so nPos now points at the first digit of the item
 				// number.
 				nPos += 6;
@@ -372,21 +372,21 @@ namespace BrilaVex
 				nPos2 = theEbayItemInfo.m_sTimeRemaining.IndexOf("M");
 				string sMinutes = theEbayItemInfo.m_sTimeRemaining.Substring(0, nPos2);
 				int nMinutesLeftOnAuction = Convert.ToInt32(sMinutes.Trim());
-				GetMinGlobalTimeDelegate dMGT = new GetMinGlobalTimeDelegate(m_theMainForm.GetMinGlobalTime);
+				GetMinGlobalTimeDelegate getMinGlobalTimeDelegate = new GetMinGlobalTimeDelegate(m_theMainForm.GetMinGlobalTime);
 				// The thresholds are read from the form on the UI thread for each item, so a
 				// changed setting applies within the same page.
-				int nMinGlobalTime = (int)m_theMainForm.Invoke(dMGT);
+				int nMinGlobalTime = (int)m_theMainForm.Invoke(getMinGlobalTimeDelegate);
 				if (nMinutesLeftOnAuction < nMinGlobalTime)
 				{
 					nPos = a_sResult.IndexOf("&ITEM=", nPos);
 					continue;
 				}
 				decimal dPercentBelow = m_theMainForm.m_theEbaySearch.GetDecimal(theEbayItemInfo.m_sPercentBelowFairMarket.TrimEnd('%'));
-				GetMinFairMarketDelegate dMFM = new GetMinFairMarketDelegate(m_theMainForm.GetMinFairMarket);
-				int nMinFairMarket = (int)m_theMainForm.Invoke(dMFM);
+				GetMinFairMarketDelegate getMinFairMarketDelegate = new GetMinFairMarketDelegate(m_theMainForm.GetMinFairMarket);
+				int nMinFairMarket = (int)m_theMainForm.Invoke(getMinFairMarketDelegate);
 				// The percentage must be strictly above the minimum. With a minimum of 30, "30%"
 				// is dropped and "30.5%" is kept.
-				if (dPercentBelow <= (decimal)nMinFairMarket)
+				if (dPercentBelow <= nMinFairMarket)
 				{
 					nPos = a_sResult.IndexOf("&ITEM=", nPos);
 					continue;
@@ -401,12 +401,12 @@ namespace BrilaVex
 			ArrayList alNewItems = m_theMainForm.m_theEbaySearch.GetNewItemIDs(a_sResult);
 			// With an empty list, the progress bar is left as it is.
 			if (alNewItems.Count <= 0) return;
-			SetGlobalProgressMaxDelegate dSGPM = new SetGlobalProgressMaxDelegate(m_theMainForm.SetGlobalProgressMax);
-			m_theMainForm.Invoke(dSGPM, new object[]{alNewItems.Count});
+			SetGlobalProgressMaxDelegate setGlobalProgressMaxDelegate = new SetGlobalProgressMaxDelegate(m_theMainForm.SetGlobalProgressMax);
+			m_theMainForm.Invoke(setGlobalProgressMaxDelegate, new object[]{alNewItems.Count});
 			foreach (string sItemID in alNewItems)
 			{
-				StepGlobalProgressDelegate dSGP = new StepGlobalProgressDelegate(m_theMainForm.StepGlobalProgress);
-				m_theMainForm.BeginInvoke(dSGP);
+				StepGlobalProgressDelegate stepGlobalProgressDelegate = new StepGlobalProgressDelegate(m_theMainForm.StepGlobalProgress);
+				m_theMainForm.BeginInvoke(stepGlobalProgressDelegate);
 				if (ItemExistsInGlobalResultsTable(sItemID)) continue;
 				EbayItemInfo theEbayItemInfo = m_theMainForm.m_theEbaySearch.GetEbayItemInfo(sItemID, true, false, false);
 				if (!theEbayItemInfo.m_bValid || theEbayItemInfo.m_sPercentBelowFairMarket.IndexOf('-') != -1 || !theEbayItemInfo.m_bNoReserve || theEbayItemInfo.m_sHighBid.Length == 0) continue;
@@ -419,13 +419,13 @@ namespace BrilaVex
 				int nPos = theEbayItemInfo.m_sTimeRemaining.IndexOf("M");
 				string sMinutes = theEbayItemInfo.m_sTimeRemaining.Substring(0, nPos);
 				int nMinutesLeftOnAuction = Convert.ToInt32(sMinutes.Trim());
-				GetMinGlobalTimeDelegate dMGT = new GetMinGlobalTimeDelegate(m_theMainForm.GetMinGlobalTime);
-				int nMinGlobalTime = (int)m_theMainForm.Invoke(dMGT);
+				GetMinGlobalTimeDelegate getMinGlobalTimeDelegate = new GetMinGlobalTimeDelegate(m_theMainForm.GetMinGlobalTime);
+				int nMinGlobalTime = (int)m_theMainForm.Invoke(getMinGlobalTimeDelegate);
 				if (nMinutesLeftOnAuction < nMinGlobalTime) continue;
 				decimal dPercentBelow = m_theMainForm.m_theEbaySearch.GetDecimal(theEbayItemInfo.m_sPercentBelowFairMarket.TrimEnd('%'));
-				GetMinFairMarketDelegate dMFM = new GetMinFairMarketDelegate(m_theMainForm.GetMinFairMarket);
-				int nMinFairMarket = (int)m_theMainForm.Invoke(dMFM);
-				if (dPercentBelow <= (decimal)nMinFairMarket) continue;
+				GetMinFairMarketDelegate getMinFairMarketDelegate = new GetMinFairMarketDelegate(m_theMainForm.GetMinFairMarket);
+				int nMinFairMarket = (int)m_theMainForm.Invoke(getMinFairMarketDelegate);
+				if (dPercentBelow <= nMinFairMarket) continue;
 				AddAuction(theEbayItemInfo);
 			}
 		}

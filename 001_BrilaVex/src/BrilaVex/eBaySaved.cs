@@ -297,11 +297,11 @@ namespace BrilaVex
             try
             {
                 //create the datarow
-                CreateNewSavedDataRowDelegate newRow = new CreateNewSavedDataRowDelegate( m_theMainForm.CreateNewSavedDataRow );
+                CreateNewSavedDataRowDelegate createNewSavedDataRowDelegate = new CreateNewSavedDataRowDelegate( m_theMainForm.CreateNewSavedDataRow );
                 // Invoke runs the row creation on the form's UI thread and blocks until it
                 // finishes, since the grid bound to this table must only change on that thread.
                 // The monitor row is passed through unchanged.
-                m_theMainForm.Invoke( newRow, new object[]{ a_monitorRow } );
+                m_theMainForm.Invoke( createNewSavedDataRowDelegate, new object[]{ a_monitorRow } );
             }
             catch( System.Exception exc )
             {
