@@ -69,9 +69,9 @@ namespace BrilaVex
 			
 			// The ActiveX Navigate takes every optional argument by ref as object. 0 goes in as
 			// the flags and one empty string fills target frame, post data and headers.
-			object bHeaders = 0;
-			object vDummyValue = "";
-			m_webBrowser.Navigate(a_sURL, ref bHeaders, ref vDummyValue, ref vDummyValue, ref vDummyValue);
+			object urlFlags = 0;
+			object urlEmpty = "";
+			m_webBrowser.Navigate(a_sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
 		}
 
         /// <summary>
@@ -310,10 +310,10 @@ namespace BrilaVex
 			{
 				if (e.Button == this.m_toolBarButtonHome)
 				{
-					object bHeaders = 0;
-					object vDummyValue = "";
+					object urlFlags = 0;
+					object urlEmpty = "";
 					m_webBrowser.Navigate(m_sHomeURL, 
-						ref bHeaders, ref vDummyValue, ref vDummyValue, ref vDummyValue);
+						ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
 				}
 				else if (e.Button == this.m_toolBarButtonBack)
 				{
@@ -340,69 +340,69 @@ namespace BrilaVex
 					// stays.
 					if (m_searchTextBox.Text.Length > 0)
 					{
-						object bHeaders = 0;
-						object vDummyValue = "";
+						object urlFlags = 0;
+						object urlEmpty = "";
 						string sURL = m_theMainForm.m_theEbaySearch.GetCompletedItemsURL(m_sCategory, m_searchTextBox.Text);
-						m_webBrowser.Navigate(sURL, ref bHeaders, ref vDummyValue, ref vDummyValue, ref vDummyValue);
+						m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
 					}
 				}
 				else if (e.Button == this.m_toolBarButtonFroogle)
 				{
 					if (m_searchTextBox.Text.Length > 0)
 					{
-						object bHeaders = 0;
-						object vDummyValue = "";
+						object urlFlags = 0;
+						object urlEmpty = "";
 						string sURL = "http://froogle.google.com/froogle?q=";
 						sURL += FormatSearchString(m_searchTextBox.Text);
-						m_webBrowser.Navigate(sURL, ref bHeaders, ref vDummyValue, ref vDummyValue, ref vDummyValue);
+						m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
 					}
 				}
                 else if (e.Button == this.m_toolBarButtonGoogle)
                 {
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object bHeaders = 0;
-						object vDummyValue = "";
+                        object urlFlags = 0;
+						object urlEmpty = "";
                         string sURL = "http://www.google.com/search?&q=";
                         sURL += FormatSearchString(m_searchTextBox.Text);
-                        m_webBrowser.Navigate(sURL, ref bHeaders, ref vDummyValue, ref vDummyValue, ref vDummyValue);
+                        m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
                 else if (e.Button == this.m_toolBarButtonAmazon)
                 {
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object bHeaders = 0;
-						object vDummyValue = "";
+                        object urlFlags = 0;
+						object urlEmpty = "";
                         string sURL = "http://www.amazon.com/exec/obidos/search-handle-url/index=blended&field-keywords=";
                         sURL += FormatSearchString(m_searchTextBox.Text);
-                        m_webBrowser.Navigate(sURL, ref bHeaders, ref vDummyValue, ref vDummyValue, ref vDummyValue);
+                        m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
                 else if (e.Button == this.m_toolBarButtonCNET)
                 {
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object bHeaders = 0;
-						object vDummyValue = "";
+                        object urlFlags = 0;
+						object urlEmpty = "";
                         string sURL = "http://www.search.com/search?q=";
                         sURL += FormatSearchString(m_searchTextBox.Text);
                         // The search text sits between fixed query parameters, so an unescaped '&'
                         // in it would split the query. FormatSearchString prevents that.
                         sURL += "&channel=1&cat=19";
-                        m_webBrowser.Navigate(sURL, ref bHeaders, ref vDummyValue, ref vDummyValue, ref vDummyValue);
+                        m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
                 else if (e.Button == this.m_toolBarButtonYahooAuctions)
                 {
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object bHeaders = 0;
-						object vDummyValue = "";
+                        object urlFlags = 0;
+						object urlEmpty = "";
                         string sURL = "http://search.auctions.shopping.yahoo.com/search/auc?alocale=0us&p=";
                         sURL += FormatSearchString(m_searchTextBox.Text);
                         m_webBrowser.Navigate(sURL, 
-							ref bHeaders, ref vDummyValue, ref vDummyValue, ref vDummyValue);
+							ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
 				else if (e.Button == this.m_toolBarButtonTopmost)

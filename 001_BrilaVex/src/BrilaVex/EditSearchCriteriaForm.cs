@@ -845,10 +845,10 @@ namespace BrilaVex
                     // The match type text is mapped back to the index form that the constructor
                     // reads for new searches. "All words" becomes "0", "Any words" becomes "1",
                     // and anything else becomes "2".
-                    string sPrice = m_searchTypeCheckedListBox.CheckedItems[0].ToString();
-                    if (sPrice == "All words")
+                    string sSearchType = m_searchTypeCheckedListBox.CheckedItems[0].ToString();
+                    if (sSearchType == "All words")
                         m_theMainForm.m_drSettings[Constants.CONFIG_CRITERIA_TYPE] = "0";
-                    else if (sPrice == "Any words")
+                    else if (sSearchType == "Any words")
                         m_theMainForm.m_drSettings[Constants.CONFIG_CRITERIA_TYPE] = "1";
                     else
                         m_theMainForm.m_drSettings[Constants.CONFIG_CRITERIA_TYPE] = "2";

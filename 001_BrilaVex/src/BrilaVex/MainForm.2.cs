@@ -124,7 +124,7 @@ namespace BrilaVex
 				m_drSettings[Constants.CONFIG_FONTSIZE] = System.Convert.ToString(this.m_dataGridMonitor.Font.Size);  //All grids use the same font
 
 				//Country	
-				m_drSettings[Constants.CONFIG_COUNTRY] = System.Convert.ToString((int) System.Enum.Parse(m_theCountry.GetType(), m_theCountry.ToString()));
+				m_drSettings[Constants.CONFIG_COUNTRY] = System.Convert.ToString((int) m_theCountry);
 
 				m_drSettings[Constants.CONFIG_MONITOR_AUTO] = m_autoRefreshCheckBox.Checked;
 				m_drSettings[Constants.CONFIG_MONITOR_INTERVAL] = m_refreshNumericUpDown.Value;
@@ -450,10 +450,10 @@ namespace BrilaVex
 				//-------------
 				//Saved
 				//-------------
-				System.Data.DataSet dsSelected = this.m_theSaved.m_dsSaved;
+				System.Data.DataSet dsSaved = this.m_theSaved.m_dsSaved;
 				// The same binding steps are repeated for every grid. An exception in any block
 				// skips all the grids configured after it.
-				this.m_dataGridSaved.SetDataBinding(dsSelected, Constants.DATASET_SAVED);
+				this.m_dataGridSaved.SetDataBinding(dsSaved, Constants.DATASET_SAVED);
 				System.Windows.Forms.DataGridTableStyle tableStyleSaved = this.m_theSaved.m_tsSaved;
 				tableStyleSaved.AllowSorting = false;
 				this.m_dataGridSaved.TableStyles.Clear();

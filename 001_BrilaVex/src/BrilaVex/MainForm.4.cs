@@ -639,11 +639,11 @@ namespace BrilaVex
             {
                 // Navigate takes its optional arguments by ref as objects. The same boxed values
                 // are reused for the flags, target frame, post data and headers.
-                object strNull = 0;
+                object urlFlags = 0;
                 if (e.Button == m_toolBarButtonHome)
                 {
-                    object PostData = "";
-                    m_webBrowser.Navigate(m_sHomeURL, ref strNull, ref PostData, ref PostData, ref PostData);
+                    object urlEmpty = "";
+                    m_webBrowser.Navigate(m_sHomeURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                 }
                 if (e.Button == m_toolBarButtonBack)
                 {
@@ -668,62 +668,62 @@ namespace BrilaVex
                     // nothing.
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object PostData = "";
+                        object urlEmpty = "";
                         string sURL = m_theEbaySearch.GetCompletedItemsURL(m_sCategory, m_searchTextBox.Text);
-                        m_webBrowser.Navigate(sURL, ref strNull, ref PostData, ref PostData, ref PostData);
+                        m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
                 if (e.Button == m_toolBarButtonFroogle)
                 {
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object PostData = "";
+                        object urlEmpty = "";
                         string sURL = "http://froogle.google.com/froogle?q=";
                         // Only %, & and # are escaped. Spaces and other characters are passed to
                         // the browser as typed.
                         sURL += FormatSearchString(m_searchTextBox.Text);
-                        m_webBrowser.Navigate(sURL, ref strNull, ref PostData, ref PostData, ref PostData);
+                        m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
                 if (e.Button == m_toolBarButtonGoogle)
                 {
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object PostData = "";
+                        object urlEmpty = "";
                         string sURL = "http://www.google.com/search?&q=";
                         sURL += FormatSearchString(m_searchTextBox.Text);
-                        m_webBrowser.Navigate(sURL, ref strNull, ref PostData, ref PostData, ref PostData);
+                        m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
                 if (e.Button == m_toolBarButtonCNET)
                 {
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object PostData = "";
+                        object urlEmpty = "";
                         string sURL = "http://www.search.com/search?q=";
                         sURL += FormatSearchString(m_searchTextBox.Text);
                         sURL += "&channel=1&cat=19";
-                        m_webBrowser.Navigate(sURL, ref strNull, ref PostData, ref PostData, ref PostData);
+                        m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
                 if (e.Button == m_toolBarButtonAmazon)
                 {
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object PostData = "";
+                        object urlEmpty = "";
                         string sURL = "http://www.amazon.com/exec/obidos/search-handle-url/index=blended&field-keywords=";
                         sURL += FormatSearchString(m_searchTextBox.Text);
-                        m_webBrowser.Navigate(sURL, ref strNull, ref PostData, ref PostData, ref PostData);
+                        m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
                 if (e.Button == m_toolBarButtonYahooAuctions)
                 {
                     if (m_searchTextBox.Text.Length > 0)
                     {
-                        object PostData = "";
+                        object urlEmpty = "";
                         string sURL = "http://search.auctions.shopping.yahoo.com/search/auc?alocale=0us&p=";
                         sURL += FormatSearchString(m_searchTextBox.Text);
-                        m_webBrowser.Navigate(sURL, ref strNull, ref PostData, ref PostData, ref PostData);
+                        m_webBrowser.Navigate(sURL, ref urlFlags, ref urlEmpty, ref urlEmpty, ref urlEmpty);
                     }
                 }
                 if (e.Button == m_toolBarButtonImport)

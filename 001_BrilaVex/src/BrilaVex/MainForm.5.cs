@@ -124,7 +124,7 @@ namespace BrilaVex
 				BindingManagerBase manager = this.BindingContext[m_dataGridMonitor.DataSource,Constants.DATASET_MONITOR];
 				DataRowView dataRowView = (DataRowView)manager.Current;
 				DataRow dataRow = dataRowView.Row;
-				m_theSnipeForm.m_dataRow = dataRow;;
+				m_theSnipeForm.m_dataRow = dataRow;
 				m_theSnipeForm.ShowDialog();
 				this.Enabled = true;
 	    		for (int i = 0; i < m_dataGridMonitor.BindingContext[m_dataGridMonitor.DataSource,m_dataGridMonitor.DataMember].Count; i++)
@@ -241,11 +241,11 @@ namespace BrilaVex
 					}
 
 					TimerCallback tc = new TimerCallback(MyTimerCallback);
-					RefreshTimerInfo a_info = new RefreshTimerInfo();
-					a_info.m_theMainForm = this;
+					RefreshTimerInfo theRefreshTimerInfo = new RefreshTimerInfo();
+					theRefreshTimerInfo.m_theMainForm = this;
 					// The first tick comes 10 seconds after enabling, then every N minutes from
 					// the spinner; for example a value of 5 gives 5 * 60 * 1000 = 300000 ms.
-					m_autoRefreshTimer = new System.Threading.Timer(tc, a_info, (long)10000,Convert.ToInt64(m_refreshNumericUpDown.Value * 60 * 1000));
+					m_autoRefreshTimer = new System.Threading.Timer(tc, theRefreshTimerInfo, 10000,Convert.ToInt64(m_refreshNumericUpDown.Value * 60 * 1000));
 				}
 				else
 				{
@@ -297,11 +297,11 @@ namespace BrilaVex
 				if (m_autoRefreshCheckBox.Checked == true)
 				{
 					TimerCallback tc = new TimerCallback(MyTimerCallback);
-					RefreshTimerInfo a_info = new RefreshTimerInfo();
-					a_info.m_theMainForm = this;
+					RefreshTimerInfo theRefreshTimerInfo = new RefreshTimerInfo();
+					theRefreshTimerInfo.m_theMainForm = this;
 					// The timer is rebuilt so a changed interval takes effect at once, with the
 					// same 10-second first tick as when auto-refresh is switched on.
-					m_autoRefreshTimer = new System.Threading.Timer(tc, a_info, (long)10000,Convert.ToInt64(m_refreshNumericUpDown.Value * 60 * 1000));
+					m_autoRefreshTimer = new System.Threading.Timer(tc, theRefreshTimerInfo, 10000,Convert.ToInt64(m_refreshNumericUpDown.Value * 60 * 1000));
 				}
 			}
 			catch(Exception excep)
@@ -704,7 +704,7 @@ namespace BrilaVex
 					// the thread starts.
 					if (a_bRestart == false)
 					{
-						DataTable table = new DataTable(Constants.DATASET_SEARCHRESULTS);
+						DataTable table;
 						m_theEbaySearch.m_dsSearchResults.Tables[Constants.DATASET_SEARCHRESULTS].Clear();
 						table = m_theEbaySearch.m_dsSearchResults.Tables[Constants.DATASET_SEARCHRESULTS].Copy();
 						m_theEbaySearch.m_dsSearchResults.Tables.Clear();

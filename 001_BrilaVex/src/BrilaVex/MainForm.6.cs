@@ -51,8 +51,8 @@ namespace BrilaVex
 		{
 			try
 			{
-				BindingManagerBase bmClients = this.BindingContext[m_dataGridSearchCriteria.DataSource, Constants.DATASET_SEARCHCRITERIA];
-				DataRowView  dataRowView = (DataRowView) bmClients.Current;
+				BindingManagerBase manager = this.BindingContext[m_dataGridSearchCriteria.DataSource, Constants.DATASET_SEARCHCRITERIA];
+				DataRowView  dataRowView = (DataRowView) manager.Current;
 				DataRow dataRow = dataRowView.Row;
 
 				// Refresh the buttons before the modal dialog opens.
@@ -324,8 +324,8 @@ namespace BrilaVex
 			try
 			{
 				// The current row of the binding manager is the row that was double-clicked.
-				BindingManagerBase bmClients = this.BindingContext[m_dataGridBINResults.DataSource, Constants.DATASET_BINRESULTS];
-				DataRowView  dataRowView = (DataRowView) bmClients.Current;
+				BindingManagerBase manager = this.BindingContext[m_dataGridBINResults.DataSource, Constants.DATASET_BINRESULTS];
+				DataRowView  dataRowView = (DataRowView) manager.Current;
 				DataRow dataRow = dataRowView.Row;
 				string sURL = m_theEbaySearch.GetBrowseItemURL(dataRow);
 				BrowseItem(sURL, (string)dataRow[Constants.BINRESULTS_COLUMN_TITLE], (string)dataRow[Constants.BINRESULTS_COLUMN_CATEGORY]);
@@ -445,13 +445,13 @@ namespace BrilaVex
 					// table with the same schema.
 					if (!a_bRestart)
 					{
-						DataTable theBINResultsTable = new DataTable(Constants.DATASET_BINRESULTS);
+						DataTable theBINResultsTable;
 						m_theBINScreener.m_dsBINResults.Tables[Constants.DATASET_BINRESULTS].Clear();
 						theBINResultsTable = m_theBINScreener.m_dsBINResults.Tables[Constants.DATASET_BINRESULTS].Copy();
 						m_theBINScreener.m_dsBINResults.Tables.Clear();
 						m_theBINScreener.m_dsBINResults.Tables.Add(theBINResultsTable);
 						m_theBINScreener.m_dsBINResults.AcceptChanges();
-						m_theBINScreener.m_dsBINResults = (DataSet) (m_theBINScreener.m_dsBINResults.Copy());
+						m_theBINScreener.m_dsBINResults = m_theBINScreener.m_dsBINResults.Copy();
 					}
 
 					// Only the minimum and step are set here. The maximum is set through
@@ -615,8 +615,8 @@ namespace BrilaVex
 			try
 			{
 				// The browse URL is built by the search object even for bids rows.
-				BindingManagerBase bmClients = this.BindingContext[m_dataGridBidsResults.DataSource, Constants.DATASET_BIDSRESULTS];
-				DataRowView  dataRowView = (DataRowView) bmClients.Current;
+				BindingManagerBase manager = this.BindingContext[m_dataGridBidsResults.DataSource, Constants.DATASET_BIDSRESULTS];
+				DataRowView  dataRowView = (DataRowView) manager.Current;
 				DataRow dataRow = dataRowView.Row;
 				string sURL = m_theEbaySearch.GetBrowseItemURL(dataRow);
 				BrowseItem(sURL, (string)dataRow[Constants.BIDSRESULTS_COLUMN_TITLE], (string)dataRow[Constants.BIDSRESULTS_COLUMN_CATEGORY]);

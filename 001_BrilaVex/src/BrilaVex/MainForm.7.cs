@@ -28,7 +28,7 @@ namespace BrilaVex
 					if(!a_bRestart)
 					{
 						//Get an empty DataTable and clear the grid
-						DataTable tempDataTable = new DataTable(Constants.DATASET_BIDSRESULTS);
+						DataTable tempDataTable;
 						// This clear-copy-replace sequence leaves the results table with its
 						// columns but no rows. Clearing first means the copy taken next carries
 						// the schema only.
@@ -202,24 +202,24 @@ namespace BrilaVex
 				{
 					if(m_dataGridBidsResults.IsSelected(i)==true)
 					{
-						DataRow temp = this.m_theBidsScreener.m_dsBidsResults.Tables[Constants.DATASET_BIDSRESULTS].Rows[i];
+						DataRow dataRow = this.m_theBidsScreener.m_dsBidsResults.Tables[Constants.DATASET_BIDSRESULTS].Rows[i];
 						EbayItemInfo item = new EbayItemInfo();
 						// Each cast expects a string in that column. A DBNull or other type
 						// throws, and the catch below then skips the remaining selected rows.
-						item.m_sItemID = (String)temp[Constants.BIDSRESULTS_COLUMN_ITEMID];
-						item.m_sCategory = (String)temp[Constants.BIDSRESULTS_COLUMN_CATEGORY];
-						item.m_sTitle = (String)temp[Constants.BIDSRESULTS_COLUMN_TITLE];
-						item.m_sHighBid = (String)temp[Constants.BIDSRESULTS_COLUMN_HIGHBID];
-						item.m_sBids = (String)temp[Constants.BIDSRESULTS_COLUMN_NUMBIDS];
-						item.m_sFairMarket = (String)temp[Constants.BIDSRESULTS_COLUMN_FAIRMARKET];
-						item.m_sPercentBelowFairMarket = (String)temp[Constants.BIDSRESULTS_COLUMN_PERCENTBELOW];
-						item.m_sTimeRemaining = (String)temp[Constants.BIDSRESULTS_COLUMN_TIMELEFT];
+						item.m_sItemID = (String)dataRow[Constants.BIDSRESULTS_COLUMN_ITEMID];
+						item.m_sCategory = (String)dataRow[Constants.BIDSRESULTS_COLUMN_CATEGORY];
+						item.m_sTitle = (String)dataRow[Constants.BIDSRESULTS_COLUMN_TITLE];
+						item.m_sHighBid = (String)dataRow[Constants.BIDSRESULTS_COLUMN_HIGHBID];
+						item.m_sBids = (String)dataRow[Constants.BIDSRESULTS_COLUMN_NUMBIDS];
+						item.m_sFairMarket = (String)dataRow[Constants.BIDSRESULTS_COLUMN_FAIRMARKET];
+						item.m_sPercentBelowFairMarket = (String)dataRow[Constants.BIDSRESULTS_COLUMN_PERCENTBELOW];
+						item.m_sTimeRemaining = (String)dataRow[Constants.BIDSRESULTS_COLUMN_TIMELEFT];
 						
 						//Add it to the monitored list
 						this.m_theMonitor.AddAuction(item);
 						
 						//Flag it in the grid
-						temp[Constants.BIDSRESULTS_COLUMN_MONITOR] = Constants.YES;
+						dataRow[Constants.BIDSRESULTS_COLUMN_MONITOR] = Constants.YES;
 
 						//Unselect the row
 						m_dataGridBidsResults.UnSelect(i);
@@ -347,14 +347,14 @@ namespace BrilaVex
 		{
             try
 			{
-				BindingManagerBase m = this.BindingContext[m_dataGridGGGResults.DataSource, Constants.DATASET_GGGRESULTS];
+				BindingManagerBase manager = this.BindingContext[m_dataGridGGGResults.DataSource, Constants.DATASET_GGGRESULTS];
 				// The row is taken from the binding's current position, so it follows the grid's
 				// sorted view and not the table's raw order.
-				DataRowView row = (DataRowView)m.Current;
-				DataRow address = row.Row;
+				DataRowView dataRowView = (DataRowView)manager.Current;
+				DataRow dataRow = dataRowView.Row;
 				
-				String strURL = m_theEbaySearch.GetBrowseItemURL(address);
-				BrowseItem(strURL, (String)address[Constants.GGGRESULTS_COLUMN_TITLE], (String)address[Constants.GGGRESULTS_COLUMN_CATEGORY]);
+				String strURL = m_theEbaySearch.GetBrowseItemURL(dataRow);
+				BrowseItem(strURL, (String)dataRow[Constants.GGGRESULTS_COLUMN_TITLE], (String)dataRow[Constants.GGGRESULTS_COLUMN_CATEGORY]);
 			}
 			catch (Exception ex)
 			{
@@ -411,18 +411,18 @@ namespace BrilaVex
 				if (hitTestInfo.Row == -1 && hitTestInfo.Column == -1)
 				{
 					//Toggle the selection of all rows if this is empty space
-					if(((DataGrid)m_dataGridGGGResults).BindingContext[m_dataGridGGGResults.DataSource, m_dataGridGGGResults.DataMember].Count > 0)
+					if(m_dataGridGGGResults.BindingContext[m_dataGridGGGResults.DataSource, m_dataGridGGGResults.DataMember].Count > 0)
 					{
 						// Clicking the top-left corner toggles every row together. Row 0's state
 						// decides the direction: if it is unselected, all rows are selected,
 						// otherwise all are unselected.
 						bool bSelect = !m_dataGridGGGResults.IsSelected(0);
-						for(int ji = 0; ji < ((DataGrid)m_dataGridGGGResults).BindingContext[m_dataGridGGGResults.DataSource, m_dataGridGGGResults.DataMember].Count; ji++)
+						for(int i = 0; i < m_dataGridGGGResults.BindingContext[m_dataGridGGGResults.DataSource, m_dataGridGGGResults.DataMember].Count; i++)
 						{
 							if(bSelect)
-								m_dataGridGGGResults.Select(ji);
+								m_dataGridGGGResults.Select(i);
 							else
-								m_dataGridGGGResults.UnSelect(ji);
+								m_dataGridGGGResults.UnSelect(i);
 						}
 					}
 				}
@@ -525,7 +525,7 @@ namespace BrilaVex
 					if(!a_bRestart)
 					{
 						//Get an empty DataTable and clear the grid
-						DataTable tempDataTable = new DataTable(Constants.DATASET_GGGRESULTS);
+						DataTable tempDataTable;
 						// This clear-copy-replace sequence leaves the GGG results table with its
 						// columns but no rows. The copy is taken after the clear, so it carries
 						// the schema only.
@@ -680,22 +680,22 @@ namespace BrilaVex
 				{
 					if(m_dataGridGGGResults.IsSelected(i)==true)
 					{
-						DataRow temp = this.m_theGGGScreener.m_dsGGGResults.Tables[Constants.DATASET_GGGRESULTS].Rows[i];
+						DataRow dataRow = this.m_theGGGScreener.m_dsGGGResults.Tables[Constants.DATASET_GGGRESULTS].Rows[i];
 						EbayItemInfo item = new EbayItemInfo();
-						item.m_sItemID = (String)temp[Constants.GGGRESULTS_COLUMN_ITEMID];
-						item.m_sCategory = (String)temp[Constants.GGGRESULTS_COLUMN_CATEGORY];
-						item.m_sTitle = (String)temp[Constants.GGGRESULTS_COLUMN_TITLE];
-						item.m_sHighBid = (String)temp[Constants.GGGRESULTS_COLUMN_HIGHBID];
-						item.m_sBids = (String)temp[Constants.GGGRESULTS_COLUMN_NUMBIDS];
-						item.m_sFairMarket = (String)temp[Constants.GGGRESULTS_COLUMN_FAIRMARKET];
-						item.m_sPercentBelowFairMarket = (String)temp[Constants.GGGRESULTS_COLUMN_PERCENTBELOW];
-						item.m_sTimeRemaining = (String)temp[Constants.GGGRESULTS_COLUMN_TIMELEFT];
+						item.m_sItemID = (String)dataRow[Constants.GGGRESULTS_COLUMN_ITEMID];
+						item.m_sCategory = (String)dataRow[Constants.GGGRESULTS_COLUMN_CATEGORY];
+						item.m_sTitle = (String)dataRow[Constants.GGGRESULTS_COLUMN_TITLE];
+						item.m_sHighBid = (String)dataRow[Constants.GGGRESULTS_COLUMN_HIGHBID];
+						item.m_sBids = (String)dataRow[Constants.GGGRESULTS_COLUMN_NUMBIDS];
+						item.m_sFairMarket = (String)dataRow[Constants.GGGRESULTS_COLUMN_FAIRMARKET];
+						item.m_sPercentBelowFairMarket = (String)dataRow[Constants.GGGRESULTS_COLUMN_PERCENTBELOW];
+						item.m_sTimeRemaining = (String)dataRow[Constants.GGGRESULTS_COLUMN_TIMELEFT];
 						
 						//Add it to the monitored list
 						this.m_theMonitor.AddAuction(item);
 						
 						//Flag it in the grid
-						temp[Constants.GGGRESULTS_COLUMN_MONITOR] = Constants.YES;
+						dataRow[Constants.GGGRESULTS_COLUMN_MONITOR] = Constants.YES;
 
 						//Unselect the row
 						m_dataGridGGGResults.UnSelect(i);
@@ -818,14 +818,14 @@ namespace BrilaVex
 		{
             try
 			{
-				BindingManagerBase m = this.BindingContext[m_dataGridGlobalResults.DataSource, Constants.DATASET_GLOBALRESULTS];
+				BindingManagerBase manager = this.BindingContext[m_dataGridGlobalResults.DataSource, Constants.DATASET_GLOBALRESULTS];
 				// The row comes from the binding's current position, which follows the grid's
 				// current sort.
-				DataRowView row = (DataRowView)m.Current;
-				DataRow address = row.Row;
+				DataRowView dataRowView = (DataRowView)manager.Current;
+				DataRow dataRow = dataRowView.Row;
 				
-				String strURL = m_theEbaySearch.GetBrowseItemURL(address);
-				BrowseItem(strURL, (String)address[Constants.GLOBALRESULTS_COLUMN_TITLE], (String)address[Constants.GLOBALRESULTS_COLUMN_CATEGORY]);
+				String strURL = m_theEbaySearch.GetBrowseItemURL(dataRow);
+				BrowseItem(strURL, (String)dataRow[Constants.GLOBALRESULTS_COLUMN_TITLE], (String)dataRow[Constants.GLOBALRESULTS_COLUMN_CATEGORY]);
 			}
 			catch (Exception ex)
 			{
@@ -878,17 +878,17 @@ namespace BrilaVex
 				if (hitTestInfo.Row == -1 && hitTestInfo.Column == -1)
 				{
 					//Toggle the selection of all rows if this is empty space
-					if(((DataGrid)m_dataGridGlobalResults).BindingContext[m_dataGridGlobalResults.DataSource, m_dataGridGlobalResults.DataMember].Count > 0)
+					if(m_dataGridGlobalResults.BindingContext[m_dataGridGlobalResults.DataSource, m_dataGridGlobalResults.DataMember].Count > 0)
 					{
 						// A corner click toggles all rows, and row 0's current state decides
 						// whether all become selected or unselected.
 						bool bSelect = !m_dataGridGlobalResults.IsSelected(0);
-						for(int ji = 0; ji < ((DataGrid)m_dataGridGlobalResults).BindingContext[m_dataGridGlobalResults.DataSource, m_dataGridGlobalResults.DataMember].Count; ji++)
+						for(int i = 0; i < m_dataGridGlobalResults.BindingContext[m_dataGridGlobalResults.DataSource, m_dataGridGlobalResults.DataMember].Count; i++)
 						{
 							if(bSelect)
-								m_dataGridGlobalResults.Select(ji);
+								m_dataGridGlobalResults.Select(i);
 							else
-								m_dataGridGlobalResults.UnSelect(ji);
+								m_dataGridGlobalResults.UnSelect(i);
 						}
 					}
 				}
@@ -994,7 +994,7 @@ namespace BrilaVex
 					if(!a_bRestart)
 					{
 						//Get an empty DataTable and clear the grid
-						DataTable tempDataTable = new DataTable(Constants.DATASET_GLOBALRESULTS);
+						DataTable tempDataTable;
 						// This clear-copy-replace sequence leaves the global results table with
 						// its columns but no rows. The copy is taken after the clear, so it
 						// carries the schema only.

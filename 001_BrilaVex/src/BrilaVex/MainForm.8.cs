@@ -894,25 +894,25 @@ namespace BrilaVex
 
         public string GetEbaySiteExtension()
         {
-            string sEbaySiteID = "";
+            string sEbaySiteExtension = "";
 
             switch (m_theCountry)
             {
                 case Country.Australia:
-                    sEbaySiteID = "com.au";
+                    sEbaySiteExtension = "com.au";
                     break;
                 case Country.Canada:
-                    sEbaySiteID = "ca";
+                    sEbaySiteExtension = "ca";
                     break;
                 case Country.UK:
-                    sEbaySiteID = "co.uk";
+                    sEbaySiteExtension = "co.uk";
                     break;
                 case Country.USA:
-                    sEbaySiteID = "com";
+                    sEbaySiteExtension = "com";
                     break;
             }
 
-            return sEbaySiteID;
+            return sEbaySiteExtension;
         }
 
         public string GetEbaySiteID()

@@ -336,12 +336,12 @@ namespace BrilaVex
 
 					DataSet pendingSnipesDataSet = new DataSet();
 					pendingSnipesDataSet.Tables.Add("PendingSnipes");
-					pendingSnipesDataSet.Tables[0].Columns.Add("ItemID");
-					pendingSnipesDataSet.Tables[0].Columns.Add("SnipeBid");
-					pendingSnipesDataSet.Tables[0].Columns.Add("SecondsBeforeAuctionEnd");
-					pendingSnipesDataSet.Tables[0].Columns.Add("Username");
-					pendingSnipesDataSet.Tables[0].Columns.Add("Password");
-					pendingSnipesDataSet.Tables[0].Columns.Add("LDA");
+					pendingSnipesDataSet.Tables[0].Columns.Add(Constants.SNIPES_COLUMN_ITEMID);
+					pendingSnipesDataSet.Tables[0].Columns.Add(Constants.SNIPES_COLUMN_SNIPEBID);
+					pendingSnipesDataSet.Tables[0].Columns.Add(Constants.SNIPES_COLUMN_SECONDS);
+					pendingSnipesDataSet.Tables[0].Columns.Add(Constants.SNIPES_COLUMN_USERNAME);
+					pendingSnipesDataSet.Tables[0].Columns.Add(Constants.SNIPES_COLUMN_PASSWORD);
+					pendingSnipesDataSet.Tables[0].Columns.Add(Constants.SNIPES_COLUMN_LDA);
 
 					foreach (DataRow drMonitorSnipe in m_theMonitor.m_dsMonitor.Tables[Constants.DATASET_MONITOR].Rows)
 					{

@@ -585,17 +585,17 @@ namespace BrilaVex
 					req.Proxy = proxy;
 				}
 
-				HttpWebResponse rep = null;
-				Stream repStream = null;
+				HttpWebResponse httpResponse = null;
+				Stream streamResponse = null;
 
-				rep = (HttpWebResponse)req.GetResponse();
-				repStream = rep.GetResponseStream();
-				StreamReader oReader = new StreamReader(repStream);
+				httpResponse = (HttpWebResponse)req.GetResponse();
+				streamResponse = httpResponse.GetResponseStream();
+				StreamReader oReader = new StreamReader(streamResponse);
 				// The whole body is read, so the test covers a full transfer and not just the
 				// response headers.
 				oReader.ReadToEnd();
 				oReader.Close();
-				rep.Close();
+				httpResponse.Close();
 				if (a_bShowMessages)
 				{
 						MessageBox.Show("Internet transaction was successful!", "BrilaVex", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

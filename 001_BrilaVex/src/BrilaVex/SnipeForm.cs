@@ -535,10 +535,10 @@ namespace BrilaVex
                 }
                 else
                 {
-                    m_snipeTimeNumericUpDown.Value = (decimal)Convert.ToInt32((string)m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_SECONDS]);
+                    m_snipeTimeNumericUpDown.Value = Convert.ToInt32((string)m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_SECONDS]);
                 }
 
-                m_snipeTimeNumericUpDown.Minimum = (decimal)Convert.ToInt32((string)m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_SECONDSMIN]);
+                m_snipeTimeNumericUpDown.Minimum = Convert.ToInt32((string)m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_SECONDSMIN]);
 
                 m_usernameTextBox.Text = (string)m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_USERNAME];
                 m_passwordTextBox.Text = (string)m_theMainForm.m_drSettings[Constants.CONFIG_SNIPE_PASSWORD];
@@ -852,8 +852,6 @@ namespace BrilaVex
 
             try
             {
-                theSnipeStatusInfo = null;
-
                 string sSnipeBid = (string)theTimerInfo.m_dataRow[Constants.MONITOR_COLUMN_SNIPEBID];
                 decimal dSnipeBid = theTimerInfo.m_theMainForm.m_theEbaySearch.GetDecimal(sSnipeBid);
 
@@ -996,7 +994,7 @@ namespace BrilaVex
                             SnipeLog("[event=UserIsHighBidder][itemID=" + a_sItemID + "]");
                             string sURL = "http://cgi6.ebay.";
 
-                            if (m_theMainForm.m_theCountry == Country.Canada || (int)m_theMainForm.m_theCountry == 0)
+                            if (m_theMainForm.m_theCountry == Country.Canada || m_theMainForm.m_theCountry == Country.USA)
                             {
                                 if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(anItem.m_sCategory))
                                 {
@@ -1220,7 +1218,7 @@ namespace BrilaVex
             {
                 string sURL = "http://cgi.ebay.";
 
-                if (m_theMainForm.m_theCountry == Country.Canada || (int)m_theMainForm.m_theCountry == 0)
+                if (m_theMainForm.m_theCountry == Country.Canada || m_theMainForm.m_theCountry == Country.USA)
                 {
                     if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(a_sCategory))
                     {
@@ -1255,7 +1253,7 @@ namespace BrilaVex
 
                     sURL = "https://cgi.ebay.";
 
-                    if (m_theMainForm.m_theCountry == Country.Canada || (int)m_theMainForm.m_theCountry == 0)
+                    if (m_theMainForm.m_theCountry == Country.Canada || m_theMainForm.m_theCountry == Country.USA)
                     {
                         if (m_theMainForm.m_theSelectCategoryForm.IsEbayMotorsCategory(a_sCategory))
                         {
@@ -1340,7 +1338,7 @@ namespace BrilaVex
 
                         // Receive the TcpServer.response.
                         byte[] bytes2 = new byte[client.ReceiveBufferSize];
-                        int bytesRead = netStream.Read(bytes2, 0, (int)client.ReceiveBufferSize);
+                        int bytesRead = netStream.Read(bytes2, 0, client.ReceiveBufferSize);
 
                         result = Encoding.ASCII.GetString(bytes2).Substring(0, bytesRead);
                     }

@@ -368,7 +368,7 @@ namespace BrilaVex
 						break;
 				}
 				string sResponse = m_theMainForm.DoWebRequest(sWebPageURL, false).ToUpper();
-				ArrayList a_newItemIDs = m_theMainForm.m_theEbaySearch.GetNewItemIDs(sResponse);
+				ArrayList alNewItemIDs = m_theMainForm.m_theEbaySearch.GetNewItemIDs(sResponse);
 				m_progressBar.Value = 0;
 				// One step per counted bid, so the bar is full exactly when the chosen number of
 				// bids has succeeded.
@@ -379,7 +379,7 @@ namespace BrilaVex
 				double dMaxTime = 0;
 				double dTotalTime = 0;
 				double dAverageTime = 0;
-				foreach (string sItemID in a_newItemIDs)
+				foreach (string sItemID in alNewItemIDs)
 				{
 					// Items past the target are still enumerated but never fetched or bid on.
 					if (nSuccessfulBids < m_testBidsNumericUpDown.Value) 
