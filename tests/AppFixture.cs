@@ -41,7 +41,7 @@ namespace BrilaVex.Tests
 		public void WriteConfig()
 		{
 			DataSet dsConfig = new DataSet();
-			dsConfig.ReadXml(Path.Combine(RepoDir, "001_BrilaVex/Config.xml"));
+			dsConfig.ReadXml(Path.Combine(RepoDir, "Config.xml"));
 			DataRow drSettings = dsConfig.Tables[0].Rows[0];
 			drSettings["SettingsProxyEnable"] = "True";
 			drSettings["SettingsProxyServer"] = "127.0.0.1";
