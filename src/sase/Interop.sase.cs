@@ -14,31 +14,30 @@ namespace sase
     {
         
         /// <summary>
-        /// TypeLibVar 3 is FReadOnly | FSource, copied from the type library description of the
-        /// constant.
+        /// The flags are copied from the type library description of the constant.
         /// </summary>
-        [TypeLibVar(((short)(3)))]
+        [TypeLibVar(TypeLibVarFlags.FReadOnly | TypeLibVarFlags.FSource)]
         IfExpires = 0,
         
-        [TypeLibVar(((short)(3)))]
+        [TypeLibVar(TypeLibVarFlags.FReadOnly | TypeLibVarFlags.FSource)]
         IfNotRegistered = 1,
         
-        [TypeLibVar(((short)(3)))]
+        [TypeLibVar(TypeLibVarFlags.FReadOnly | TypeLibVarFlags.FSource)]
         IfBoth = 2,
         
-        [TypeLibVar(((short)(3)))]
+        [TypeLibVar(TypeLibVarFlags.FReadOnly | TypeLibVarFlags.FSource)]
         IfAny = 3,
     }
     
     /// <summary>
     /// ComImport means the runtime builds calls from this declaration rather than from a managed
-    /// body. Because TypeLibType 80 is FDual | FHidden, callers bound early go through the vtable.
+    /// body. Because the interface is dual, callers bound early go through the vtable.
     /// Method order here therefore fixes the vtable slots: inserting, removing or reordering
     /// members makes calls land on the wrong native method.
     /// </summary>
     [ComImport()]
     [Guid("E242A781-E945-11D2-BDA2-0000C0EB2A6A")]
-    [TypeLibType(((short)(80)))]
+    [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDual)]
     public interface ISafeSerial
     {
         
@@ -361,15 +360,14 @@ namespace sase
     }
     
     /// <summary>
-    /// The coclass is licensed, creatable and a control (TypeLibType 38 = FControl | FLicensed |
-    /// FCanCreate). ClassInterface 0 (None) means no extra class interface is generated; callers
-    /// reach the object only through the listed interfaces.
+    /// The coclass is licensed, creatable and a control. ClassInterfaceType.None means no extra class
+    /// interface is generated; callers reach the object only through the listed interfaces.
     /// </summary>
     [ComImport()]
     [Guid("E242A783-E945-11D2-BDA2-0000C0EB2A6A")]
-    [ClassInterface(((short)(0)))]
+    [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("sase.ISafeSerialEvents\0\0")]
-    [TypeLibType(((short)(38)))]
+    [TypeLibType(TypeLibTypeFlags.FControl | TypeLibTypeFlags.FLicensed | TypeLibTypeFlags.FCanCreate)]
     public class SafeSerialClass : ISafeSerial, SafeSerial, ISafeSerialEvents_Event
     {
         
@@ -693,12 +691,12 @@ namespace sase
     public delegate void ISafeSerialEvents_OnTimeExpiredEventHandler();
     
     /// <summary>
-    /// InterfaceType 2 makes this a pure IDispatch interface. The component fires these events by
-    /// DispId, so the DispIds matter here and slot order does not.
+    /// This is a pure IDispatch interface. The component fires these events by DispId, so the
+    /// DispIds matter here and slot order does not.
     /// </summary>
     [ComImport()]
     [Guid("E242A782-E945-11D2-BDA2-0000C0EB2A6A")]
-    [InterfaceType(((short)(2)))]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface ISafeSerialEvents
     {
         
