@@ -21,34 +21,29 @@ namespace Axsase
         public virtual void OnTerminate() 
         {
             // Notices carry no data, so empty EventArgs suffice.
-            System.EventArgs e = new System.EventArgs();
             // The host control, not this sink, is passed as sender, so handlers see the control
             // the notice belongs to.
-            parent.RaiseOnOnTerminate(parent, e);
+            parent.RaiseOnOnTerminate(parent, new System.EventArgs());
         }
 
         public virtual void OnMaxUsers() 
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnMaxUsers(parent, e);
+            parent.RaiseOnOnMaxUsers(parent, new System.EventArgs());
         }
 
         public virtual void OnTimeExpired() 
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnTimeExpired(parent, e);
+            parent.RaiseOnOnTimeExpired(parent, new System.EventArgs());
         }
 
         public virtual void OnNotRegistered() 
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnNotRegistered(parent, e);
+            parent.RaiseOnOnNotRegistered(parent, new System.EventArgs());
         }
 
         public virtual void OnMaxExecsDone() 
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnMaxExecsDone(parent, e);
+            parent.RaiseOnOnMaxExecsDone(parent, new System.EventArgs());
         }
 
     }

@@ -50,7 +50,7 @@ namespace Axsase {
         [DispId(16)]
         public virtual int EncodeNum1 {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     // The exception names the property and whether a read or a write was
                     // attempted, so the message shows which access happened before the control
                     // existed.
@@ -59,7 +59,7 @@ namespace Axsase {
                 return this.ocx.EncodeNum1;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("EncodeNum1", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 // The value is passed straight to the control with no range check here. Any limits
@@ -72,13 +72,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int EncodeNum2 {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("EncodeNum2", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.EncodeNum2;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("EncodeNum2", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.EncodeNum2 = value;
@@ -89,13 +89,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int EncodeNum3 {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("EncodeNum3", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.EncodeNum3;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("EncodeNum3", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.EncodeNum3 = value;
@@ -106,13 +106,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int EncodeNum4 {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("EncodeNum4", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.EncodeNum4;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("EncodeNum4", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.EncodeNum4 = value;
@@ -123,13 +123,13 @@ namespace Axsase {
         [DispId(20)]
         public virtual int Language {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Language", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.Language;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Language", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.Language = value;
@@ -140,13 +140,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual string CtlProductName {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlProductName", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.ProductName;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlProductName", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.ProductName = value;
@@ -157,13 +157,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual string CtlCompanyName {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlCompanyName", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.CompanyName;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlCompanyName", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.CompanyName = value;
@@ -174,13 +174,13 @@ namespace Axsase {
         [DispId(23)]
         public virtual string AdressLine1 {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("AdressLine1", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.AdressLine1;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("AdressLine1", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.AdressLine1 = value;
@@ -191,13 +191,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual string AdressLine2 {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("AdressLine2", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.AdressLine2;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("AdressLine2", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.AdressLine2 = value;
@@ -208,13 +208,13 @@ namespace Axsase {
         [DispId(25)]
         public virtual int MaxExecs {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("MaxExecs", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.MaxExecs;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("MaxExecs", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.MaxExecs = value;
@@ -225,13 +225,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int Counter {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Counter", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.Counter;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Counter", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.Counter = value;
@@ -242,13 +242,13 @@ namespace Axsase {
         [DispId(27)]
         public virtual int DaysAllowed {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DaysAllowed", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.DaysAllowed;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DaysAllowed", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.DaysAllowed = value;
@@ -259,13 +259,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int LicenseType {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LicenseType", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.LicenseType;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LicenseType", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.LicenseType = value;
@@ -276,13 +276,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual bool DefaultMessage {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DefaultMessage", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.DefaultMessage;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DefaultMessage", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.DefaultMessage = value;
@@ -293,13 +293,13 @@ namespace Axsase {
         [DispId(30)]
         public virtual bool Network {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Network", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.Network;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Network", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.Network = value;
@@ -310,13 +310,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual bool LimitUsers {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LimitUsers", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.LimitUsers;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LimitUsers", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.LimitUsers = value;
@@ -327,13 +327,13 @@ namespace Axsase {
         [DispId(32)]
         public virtual bool AutoTerminate {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("AutoTerminate", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.AutoTerminate;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("AutoTerminate", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.AutoTerminate = value;
@@ -348,13 +348,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int Version {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Version", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.Version;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Version", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.Version = value;
@@ -365,13 +365,13 @@ namespace Axsase {
         [DispId(33)]
         public virtual sase.TxExpiration Expiration {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Expiration", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.Expiration;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Expiration", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.Expiration = value;
@@ -382,13 +382,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual bool LogFile {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LogFile", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.LogFile;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LogFile", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.LogFile = value;
@@ -399,13 +399,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int LastSSError {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LastSSError", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.LastSSError;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LastSSError", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.LastSSError = value;
@@ -416,13 +416,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual string SSPath {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SSPath", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.SSPath;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SSPath", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.SSPath = value;
@@ -433,13 +433,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual bool OldFormat {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("OldFormat", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.OldFormat;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("OldFormat", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.OldFormat = value;
@@ -450,13 +450,13 @@ namespace Axsase {
         [DispId(42)]
         public virtual bool CtlVisible {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlVisible", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.Visible;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlVisible", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.Visible = value;
@@ -467,13 +467,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual bool CtlEnabled {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlEnabled", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.Enabled;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlEnabled", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.Enabled = value;
@@ -484,13 +484,13 @@ namespace Axsase {
         [DispId(44)]
         public virtual short CtlCursor {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlCursor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.Cursor;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CtlCursor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.Cursor = value;
@@ -501,13 +501,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int DaysMultiplier {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DaysMultiplier", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.DaysMultiplier;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DaysMultiplier", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.DaysMultiplier = value;
@@ -518,13 +518,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int DaysLeft {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DaysLeft", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.DaysLeft;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DaysLeft", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.DaysLeft = value;
@@ -535,13 +535,13 @@ namespace Axsase {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual int UsersCount {
             get {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("UsersCount", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
                 }
                 return this.ocx.UsersCount;
             }
             set {
-                if ((this.ocx == null)) {
+                if (this.ocx == null) {
                     throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("UsersCount", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
                 }
                 this.ocx.UsersCount = value;
@@ -561,14 +561,14 @@ namespace Axsase {
                 // Delegate.Combine returns a new delegate, and the field is replaced rather than
                 // changed in place, so a Raise call already holding the old delegate still invokes
                 // the old list.
-                this.onTerminateHandler = ((System.EventHandler)(System.Delegate.Combine(this.onTerminateHandler, value)));
+                this.onTerminateHandler = (System.EventHandler)System.Delegate.Combine(this.onTerminateHandler, value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
                 // Removing a handler that was never added leaves the list unchanged. Removing the
                 // last one sets the field back to null, which the Raise methods treat as no
                 // subscribers.
-                this.onTerminateHandler = ((System.EventHandler)(System.Delegate.Remove(this.onTerminateHandler, value)));
+                this.onTerminateHandler = (System.EventHandler)System.Delegate.Remove(this.onTerminateHandler, value);
             }
         }
         
@@ -577,11 +577,11 @@ namespace Axsase {
         public event System.EventHandler OnMaxUsers {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.onMaxUsersHandler = ((System.EventHandler)(System.Delegate.Combine(this.onMaxUsersHandler, value)));
+                this.onMaxUsersHandler = (System.EventHandler)System.Delegate.Combine(this.onMaxUsersHandler, value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.onMaxUsersHandler = ((System.EventHandler)(System.Delegate.Remove(this.onMaxUsersHandler, value)));
+                this.onMaxUsersHandler = (System.EventHandler)System.Delegate.Remove(this.onMaxUsersHandler, value);
             }
         }
         
@@ -590,11 +590,11 @@ namespace Axsase {
         public event System.EventHandler OnTimeExpired {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.onTimeExpiredHandler = ((System.EventHandler)(System.Delegate.Combine(this.onTimeExpiredHandler, value)));
+                this.onTimeExpiredHandler = (System.EventHandler)System.Delegate.Combine(this.onTimeExpiredHandler, value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.onTimeExpiredHandler = ((System.EventHandler)(System.Delegate.Remove(this.onTimeExpiredHandler, value)));
+                this.onTimeExpiredHandler = (System.EventHandler)System.Delegate.Remove(this.onTimeExpiredHandler, value);
             }
         }
         
@@ -603,11 +603,11 @@ namespace Axsase {
         public event System.EventHandler OnNotRegistered {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.onNotRegisteredHandler = ((System.EventHandler)(System.Delegate.Combine(this.onNotRegisteredHandler, value)));
+                this.onNotRegisteredHandler = (System.EventHandler)System.Delegate.Combine(this.onNotRegisteredHandler, value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.onNotRegisteredHandler = ((System.EventHandler)(System.Delegate.Remove(this.onNotRegisteredHandler, value)));
+                this.onNotRegisteredHandler = (System.EventHandler)System.Delegate.Remove(this.onNotRegisteredHandler, value);
             }
         }
         
@@ -616,11 +616,11 @@ namespace Axsase {
         public event System.EventHandler OnMaxExecsDone {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                this.onMaxExecsDoneHandler = ((System.EventHandler)(System.Delegate.Combine(this.onMaxExecsDoneHandler, value)));
+                this.onMaxExecsDoneHandler = (System.EventHandler)System.Delegate.Combine(this.onMaxExecsDoneHandler, value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                this.onMaxExecsDoneHandler = ((System.EventHandler)(System.Delegate.Remove(this.onMaxExecsDoneHandler, value)));
+                this.onMaxExecsDoneHandler = (System.EventHandler)System.Delegate.Remove(this.onMaxExecsDoneHandler, value);
             }
         }
         
@@ -629,14 +629,14 @@ namespace Axsase {
         /// the control raises through interop.
         /// </summary>
         public virtual void LogOutUser() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LogOutUser", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             this.ocx.LogOutUser();
         }
         
         public virtual void LogInUser() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LogInUser", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             this.ocx.LogInUser();
@@ -647,7 +647,7 @@ namespace Axsase {
         /// meaning.
         /// </summary>
         public virtual int ResetError() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ResetError", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.ResetError();
@@ -658,28 +658,28 @@ namespace Axsase {
         /// string is whatever the control produces.
         /// </summary>
         public virtual string ValidateCode(string unlockcode) {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ValidateCode", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.ValidateCode(unlockcode);
         }
         
         public virtual string CustomerCode() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("CustomerCode", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.CustomerCode();
         }
         
         public virtual void SafeImport() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SafeImport", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             this.ocx.SafeImport();
         }
         
         public virtual void SafeTrans() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SafeTrans", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             this.ocx.SafeTrans();
@@ -690,21 +690,21 @@ namespace Axsase {
         /// call reaches subscribers through the multicaster on the same path as any other event.
         /// </summary>
         public virtual bool Execution() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Execution", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.Execution();
         }
         
         public virtual int IsRegistered() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("IsRegistered", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.IsRegistered();
         }
         
         public virtual int Checklicense() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Checklicense", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.Checklicense();
@@ -715,14 +715,14 @@ namespace Axsase {
         /// result.
         /// </summary>
         public virtual bool RegisterDlg() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("RegisterDlg", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.RegisterDlg();
         }
         
         public virtual int ReadDaysAllowed() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ReadDaysAllowed", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.ReadDaysAllowed();
@@ -733,35 +733,35 @@ namespace Axsase {
         /// call matches it.
         /// </summary>
         public virtual int readcounter() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("readcounter", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.readcounter();
         }
         
         public virtual int ReadExecs() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ReadExecs", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.ReadExecs();
         }
         
         public virtual int ReadMaxExecs() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ReadMaxExecs", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.ReadMaxExecs();
         }
         
         public virtual int ReadInstallDate() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ReadInstallDate", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.ReadInstallDate();
         }
         
         public virtual int ReadLicenseType() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ReadLicenseType", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             return this.ocx.ReadLicenseType();
@@ -772,14 +772,14 @@ namespace Axsase {
         /// accepted is up to the control.
         /// </summary>
         public virtual void WriteCounter(int number) {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("WriteCounter", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             this.ocx.WriteCounter(number);
         }
         
         public virtual void WriteLicenseType(int number) {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("WriteLicenseType", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             this.ocx.WriteLicenseType(number);
@@ -790,7 +790,7 @@ namespace Axsase {
         /// before the control is attached.
         /// </summary>
         public virtual void Loaded() {
-            if ((this.ocx == null)) {
+            if (this.ocx == null) {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Loaded", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
             this.ocx.Loaded();
@@ -840,7 +840,7 @@ namespace Axsase {
             // Every member below then throws InvalidActiveXStateException instead of calling
             // through, so check for that exception rather than expecting a cast error here.
             try {
-                this.ocx = ((sase.ISafeSerial)(this.GetOcx()));
+                this.ocx = (sase.ISafeSerial)this.GetOcx();
             }
             catch (System.Exception) {
             }
@@ -852,31 +852,31 @@ namespace Axsase {
         /// supplies, not necessarily this host.
         /// </summary>
         internal void RaiseOnOnTerminate(object sender, System.EventArgs e) {
-            if ((this.onTerminateHandler != null)) {
+            if (this.onTerminateHandler != null) {
                 this.onTerminateHandler(sender, e);
             }
         }
         
         internal void RaiseOnOnMaxUsers(object sender, System.EventArgs e) {
-            if ((this.onMaxUsersHandler != null)) {
+            if (this.onMaxUsersHandler != null) {
                 this.onMaxUsersHandler(sender, e);
             }
         }
         
         internal void RaiseOnOnTimeExpired(object sender, System.EventArgs e) {
-            if ((this.onTimeExpiredHandler != null)) {
+            if (this.onTimeExpiredHandler != null) {
                 this.onTimeExpiredHandler(sender, e);
             }
         }
         
         internal void RaiseOnOnNotRegistered(object sender, System.EventArgs e) {
-            if ((this.onNotRegisteredHandler != null)) {
+            if (this.onNotRegisteredHandler != null) {
                 this.onNotRegisteredHandler(sender, e);
             }
         }
         
         internal void RaiseOnOnMaxExecsDone(object sender, System.EventArgs e) {
-            if ((this.onMaxExecsDoneHandler != null)) {
+            if (this.onMaxExecsDoneHandler != null) {
                 this.onMaxExecsDoneHandler(sender, e);
             }
         }
