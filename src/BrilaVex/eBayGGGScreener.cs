@@ -33,55 +33,55 @@ namespace BrilaVex
         
 			dataColumn				= new DataColumn();
 			dataColumn.DataType		= System.Type.GetType("System.String");
-			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_MONITOR;
+			dataColumn.ColumnName	= Constants.GGGRESULTS_COLUMN_MONITOR;
 			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
 			dt.Columns.Add(dataColumn);
 			
 			dataColumn				= new DataColumn();
 			dataColumn.DataType		= System.Type.GetType("System.String");
-			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_ITEMID;
+			dataColumn.ColumnName	= Constants.GGGRESULTS_COLUMN_ITEMID;
 			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
 			dt.Columns.Add(dataColumn);
 
 			dataColumn				= new DataColumn();
 			dataColumn.DataType		= System.Type.GetType("System.String");
-			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_CATEGORY;
+			dataColumn.ColumnName	= Constants.GGGRESULTS_COLUMN_CATEGORY;
 			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
 			dt.Columns.Add(dataColumn);
 
 			dataColumn				= new DataColumn();
 			dataColumn.DataType		= System.Type.GetType("System.String");
-			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_TITLE;
+			dataColumn.ColumnName	= Constants.GGGRESULTS_COLUMN_TITLE;
 			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
 			dt.Columns.Add(dataColumn);
         
 			dataColumn				= new DataColumn();
 			dataColumn.DataType		= System.Type.GetType("System.String");
-			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_HIGHBID;
+			dataColumn.ColumnName	= Constants.GGGRESULTS_COLUMN_HIGHBID;
 			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
 			dt.Columns.Add(dataColumn);
         
 			dataColumn				= new DataColumn();
 			dataColumn.DataType		= System.Type.GetType("System.String");
-			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_NUMBIDS;
+			dataColumn.ColumnName	= Constants.GGGRESULTS_COLUMN_NUMBIDS;
 			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
 			dt.Columns.Add(dataColumn);
 
 			dataColumn				= new DataColumn();
 			dataColumn.DataType		= System.Type.GetType("System.String");
-			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_FAIRMARKET;
+			dataColumn.ColumnName	= Constants.GGGRESULTS_COLUMN_FAIRMARKET;
 			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
 			dt.Columns.Add(dataColumn);
 
 			dataColumn				= new DataColumn();
 			dataColumn.DataType		= System.Type.GetType("System.String");
-			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_PERCENTBELOW;
+			dataColumn.ColumnName	= Constants.GGGRESULTS_COLUMN_PERCENTBELOW;
 			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
 			dt.Columns.Add(dataColumn);
 
 			dataColumn				= new DataColumn();
 			dataColumn.DataType		= System.Type.GetType("System.String");
-			dataColumn.ColumnName		= Constants.GGGRESULTS_COLUMN_TIMELEFT;
+			dataColumn.ColumnName	= Constants.GGGRESULTS_COLUMN_TIMELEFT;
 			dataColumn.ExtendedProperties.Add(Constants.PROPERTY_SORT, false);
 			dt.Columns.Add(dataColumn);
 
